@@ -1,0 +1,4 @@
+public abstract class DataModel
+{
+    public abstract T Copy<T>() where T : DataModel;
+}

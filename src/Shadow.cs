@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class Shadow : MonoBehaviour
+{
+
+    [SerializeField]
+    protected Camera m_Cam;
+    [SerializeField]
+    protected Shader m_ShadowShader;
+    [SerializeField]
+    protected GameObject m_ShadowReceiveObj;
+    RenderTexture m_RT;
+    // Start is called before the first frame update
+    private void Start()
+    {
+        m_RT = new RenderTexture(256, 256, 16);
+        m_Cam.targetTexture = m_RT;
+        Material mat = new Material(m_ShadowShader);
+        mat.SetTexture("_MainTex", m_RT);
+        mat.SetMatrix("_WorldToCameraMatrix", m_Cam.worldToCameraMatrix);
+        mat.SetMatrix("_ProjectionMatrix", m_Cam.projectionMatrix);
+        m_ShadowReceiveObj.GetComponent<Renderer>().material = mat;
+    }
+}

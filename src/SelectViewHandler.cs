@@ -27,7 +27,8 @@ public class SelectViewHandler : UIHandler
     }
     void ClickSetting()
     {
-
+        MonoSingleton<AudioManager>.Instance.PlaySound(AudioType.Click);
+        MonoSingleton<UIManager>.Instance.ShowUI("SettingView");
     }
     void ClickPvp()
     {

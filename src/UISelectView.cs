@@ -182,6 +182,8 @@ public class UISelectView : UIBase
             // Every stage button shares the same callback, which receives no information on which
             // stage was clicked.
             ButtonPool[i].onClick.AddListener(SelectStage);
+            ButtonPool[i].name = (i + 1).ToString();
+            ButtonPool[i].GetComponent<BgItemScript>().SetStatus();
         }
     }
 

@@ -132,6 +132,7 @@ public class UIStatusView : UIBase
         MonoSingleton<GameManager>.Instance.NowScore = 0;
         // NowLevel is 1-based.
         nowstage = MonoSingleton<GameManager>.Instance.ReadStageList[MonoSingleton<GameManager>.Instance.NowLevel - 1];
+        WaveMananger.GetWaveMananger().SetWaveData(MonoSingleton<GameManager>.Instance.NowLevel, null);
         GoldScore = nowstage.Gold;
         SliverScore = nowstage.Sliver;
         CopperScore = nowstage.Copper;

@@ -67,6 +67,7 @@ public class WaveMananger:MonoBehaviour{
                 // old one.
                 currentObj = GameObject.Instantiate(WaveObjDic[wave + ""], zeroPosTran);
                 currentObj.SetActive(true);
+                AddScript(wave, currentObj);
             }
         }
         else

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// 灯泡：射中后掉落，分数由箭加
+/// </summary>
+public class BulbScript : MonoBehaviour
+{
+    public void AddGrivacy()
+    {
+        transform.GetComponent<Rigidbody>().useGravity = true;
+    }
+}

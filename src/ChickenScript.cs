@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// 小鸡：射中后死亡，停止行走并得10分
+/// </summary>
+public class ChickenScript : MonoBehaviour
+{
+    public bool IsDeath;
+
+    public void BeHit()
+    {
+        if (IsDeath)
+        {
+            return;
+        }
+        IsDeath = true;
+        GetComponent<Animator>().SetBool("CanWalk", false);
+        MonoSingleton<UIManager>.Instance.GetUI<UIStatusView>().AddScore(10);
+    }
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// 消息回调，参数可为空
+/// </summary>
+public delegate void Notification(object param);

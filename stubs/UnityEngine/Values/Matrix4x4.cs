@@ -1,0 +1,12 @@
+// Stand-in for Unity's UnityEngine.Matrix4x4 (engine not available here).
+namespace UnityEngine
+{
+    // Row-column fields (m01 is row 0, column 1), kept as data.
+    public struct Matrix4x4
+    {
+        public float m00, m01, m02, m03;
+        public float m10, m11, m12, m13;
+        public float m20, m21, m22, m23;
+        public float m30, m31, m32, m33;
+    }
+}

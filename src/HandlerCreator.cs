@@ -21,7 +21,7 @@ public class HandlerCreator : MonoBehaviour
         if (!string.IsNullOrEmpty(HandlerName))
         {
             Type type = Type.GetType(this.HandlerName + "Handler");
-            UIHandler handler = Activator.CreateInstance(type, ViewComponent) as UIHandler;
+            UIHandler handler = Activator.CreateInstance(type, new object[] { ViewComponent }) as UIHandler;
             MonoSingleton<UIManager>.Instance.RegisterHandler(this.HandlerName, handler);
         }
     }

@@ -31,6 +31,7 @@ public abstract class GameTest : IDisposable
     protected void Start()
     {
         typeof(SaveData).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        TweenMananger.Tweens = new System.Collections.Generic.List<TweenStateBasic>();
         Game.Setup(DataPath, 1);
     }
 
@@ -42,6 +43,41 @@ public abstract class GameTest : IDisposable
             said.Append(Game.Run(line));
         }
         return said.ToString();
+    }
+
+    protected static string Scene
+    {
+        get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; }
+    }
+
+    protected static GameManager Manager
+    {
+        get { return MonoSingleton<GameManager>.Instance; }
+    }
+
+    protected static string Text(string name)
+    {
+        return Find<UnityEngine.UI.Text>(name).text;
+    }
+
+    /// <summary>
+    /// Opens the shooting scene on a level, as the loading screen does once the level is chosen.
+    /// </summary>
+    protected void Play(int level)
+    {
+        Run("wait 0.1");
+        Manager.NowLevel = level;
+        Manager.LoadScene("工地");
+        Run("wait 0.1");
+    }
+
+    /// <summary>
+    /// Holds the bow for two seconds (the shot is armed after 1.5 s), aiming by a drag from the screen's
+    /// centre to (x, y), and releases.
+    /// </summary>
+    protected void Shoot(int x, int y)
+    {
+        Run("press 540 960", "move " + x + " " + y, "wait 2", "release");
     }
 
     protected static T Find<T>(string name) where T : Component

@@ -1,0 +1,322 @@
+using System.IO;
+using Facebook.Unity;
+using GoogleMobileAds.Api;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// One test a job of the game, played through the host's scenes and commands.
+/// </summary>
+public class JobTests : GameTest
+{
+    static UISelectView SelectView
+    {
+        get { return MonoSingleton<UIManager>.Instance.GetUI<UISelectView>(); }
+    }
+
+    static UIStatusView StatusView
+    {
+        get { return MonoSingleton<UIManager>.Instance.GetUI<UIStatusView>(); }
+    }
+
+    [Fact]
+    public void StartMakesTheSaveLoadsTheTablesAndShowsTheMenu()
+    {
+        Run("wait 0.5");
+
+        Assert.True(File.Exists(Path.Combine(DataPath, "Save", "SaveData.json")));
+        Assert.Equal(96, Manager.ReadStageList.Count);
+        Assert.NotEmpty(Manager.ReadLevelList);
+        Assert.Equal(96, SaveData.Instance.LevelMedal.Count);
+        Assert.Contains(Object.FindObjectsOfType<AudioSource>(), a => a.clip.name == "MainBgm" && a.isPlaying && a.loop);
+        Assert.True(FB.IsInitialized);
+        Assert.True(FB.ActivateCount > 0);
+        Assert.Equal("YOUR_APP_ID", AppsFlyer.AppId);
+        Assert.Equal("YOUR_ADMOB_APP_ID", MobileAds.AppId);
+        Assert.NotNull(UIHintMananger._instance);
+        Assert.Equal("Main", Scene);
+        Assert.NotNull(Find<Button>("btn_Play"));
+    }
+
+    [Fact]
+    public void PlayOnTheMenuOpensTheLevelSelect()
+    {
+        Run("wait 0.5", "click btn_Play", "wait 0.1");
+        Assert.Equal("Select", Scene);
+    }
+
+    [Fact]
+    public void LevelSelectShowsTheTilesAndTheThresholdPopup()
+    {
+        Run("wait 0.5", "click btn_Play", "wait 0.1");
+        Assert.Equal("0", Text("Gold"));
+        Assert.Equal("None", Text("PlayerName"));
+        Assert.Equal(80, SelectView.ButtonPool.Count);
+        Assert.Equal("BlueTarget", Find<Button>("1").GetComponent<Image>().sprite.name);
+        Assert.Contains("_0035_图层-1201-拷贝", Find<Button>("80").GetComponent<Image>().sprite.ToString());
+
+        Run("click 2");
+        Assert.False(SelectView.SurePage.activeSelf);
+
+        Run("click 1");
+        Assert.True(SelectView.SurePage.activeSelf);
+        Assert.Equal("30", Text("text_GoldScore"));
+        Assert.Equal(0, SelectView.GoldImage.color.a);
+        Assert.False(SelectView.btn_Play.interactable);
+        Run("wait 1.5");
+        Assert.Equal(1, SelectView.GoldImage.color.a);
+        Assert.True(SelectView.btn_Play.interactable);
+
+        Run("click btn_SureClose");
+        Assert.False(SelectView.SurePage.activeSelf);
+        Assert.Equal(0, SelectView.GoldImage.color.a);
+
+        Run("click 1", "wait 1.5", "click btn_Play", "wait 0.1");
+        Assert.Equal("LoadScene", Scene);
+    }
+
+    [Fact]
+    public void SideButtonsShowTheTipsPageAndSettingOpensTheSettings()
+    {
+        Run("wait 0.5", "click btn_Play", "wait 0.1");
+        foreach (string button in new[] { "btn_Pvp", "btn_Equip", "btn_Chart", "btn_Shop" })
+        {
+            Run("click " + button);
+            Assert.True(SelectView.TipsPage.activeSelf);
+            Run(button == "btn_Pvp" ? "click TipsPage" : "click btn_TipsClose");
+            Assert.False(SelectView.TipsPage.activeSelf);
+        }
+
+        Run("click btn_Setting");
+        Assert.True(MonoSingleton<UIManager>.Instance.GetUI<UISettingView>().gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void SettingsFlipTheMuteFlagsAndClose()
+    {
+        Run("wait 0.5", "click btn_Play", "wait 0.1", "click btn_Setting");
+
+        Run("click btn_Volume");
+        Assert.True(SaveData.Instance.MuteBgm);
+        Assert.False(SaveData.Instance.MuteEffect);
+        Run("click btn_Effect", "click btn_Volume");
+        Assert.False(SaveData.Instance.MuteBgm);
+        Assert.True(SaveData.Instance.MuteEffect);
+
+        Run("click btn_Close");
+        Assert.False(MonoSingleton<UIManager>.Instance.GetUI<UISettingView>().gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void LoadingBarFillsBeforeTheShootingSceneOpens()
+    {
+        Run("wait 0.5", "click btn_Play", "wait 0.1", "click 1", "wait 1.5", "click btn_Play");
+        float last = 0;
+        int frames = 0;
+        while (Scene == "LoadScene")
+        {
+            float value = Find<Slider>("processBar").value;
+            Assert.True(value >= last);
+            last = value;
+            Engine.Frame();
+            frames++;
+        }
+        Assert.True(last >= 0.99f);
+        Assert.True(frames >= 100);
+        Assert.Equal("工地", Scene);
+    }
+
+    [Fact]
+    public void ShootingScoresAHitShowsAMissAndEndsAtTheGoldScore()
+    {
+        Play(1);
+        Camera aim = Find<Camera>("CharactorCamera");
+        Run("press 540 960", "wait 1");
+        Assert.False(Manager.CanShot);
+        Run("wait 0.8");
+        Assert.True(Manager.CanShot);
+        Assert.True(aim.fieldOfView < 62.5f);
+        Assert.True(StatusView.btn_Cancel.gameObject.activeSelf);
+        Run("release", "wait 1.5");
+        Assert.Equal(10, Manager.NowScore);
+        Assert.Equal("10", Text("text_NowScore"));
+        Assert.Equal("10", Text("HintText"));
+        Assert.False(aim.enabled);
+        Run("wait 2.5");
+        Assert.True(aim.enabled);
+        Assert.InRange(StatusView.slider_Score.value, 1 / 3f, 0.35f);
+
+        Shoot(540, 500);
+        Run("wait 1.5");
+        Assert.Equal("MISS", Text("HintText"));
+        Assert.Equal(10, Manager.NowScore);
+        Run("wait 2.5");
+
+        Shoot(540, 960);
+        Run("wait 4.5");
+        Shoot(540, 960);
+        Run("wait 4.5");
+        Assert.Equal("Balance", Scene);
+    }
+
+    [Fact]
+    public void CancelPutsTheBowBackWithoutAShot()
+    {
+        Play(1);
+        Run("press 540 960", "wait 2", "move 540 260", "release", "wait 1");
+        Assert.Empty(Manager.ArrowList);
+        Assert.False(Manager.CanShot);
+
+        Run("wait 1", "press 540 960", "wait 2", "click btn_Cancel");
+        Assert.False(StatusView.btn_Cancel.gameObject.activeSelf);
+        Run("release", "wait 1");
+        Assert.Empty(Manager.ArrowList);
+        Assert.Equal(0, Manager.NowScore);
+    }
+
+    [Fact]
+    public void PauseStopsTimeBackResumesAndSelectLeaves()
+    {
+        Play(1);
+        Run("wait 4.5", "click btn_Pause");
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(StatusView.StopPage.activeSelf);
+        Run("click btn_Back");
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(StatusView.StopPage.activeSelf);
+
+        Run("click btn_Pause", "click btn_SelectPage", "wait 0.1");
+        Assert.Equal("Select", Scene);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Theory]
+    [InlineData(1, 10)]
+    [InlineData(2, 10)]
+    [InlineData(3, 10)]
+    [InlineData(4, 10)]
+    [InlineData(5, 10)]
+    [InlineData(6, 10)]
+    [InlineData(7, 10)]
+    [InlineData(8, 10)]
+    [InlineData(9, 5)]
+    [InlineData(10, 10)]
+    [InlineData(11, 10)]
+    [InlineData(12, 10)]
+    [InlineData(13, 10)]
+    [InlineData(14, 10)]
+    [InlineData(15, 10)]
+    [InlineData(16, 0)]
+    [InlineData(17, 0)]
+    [InlineData(18, 0)]
+    [InlineData(19, 0)]
+    public void EachPropReactsToTheArrowOnceAndTheCameraReturns(int level, int score)
+    {
+        Play(level);
+        Run("wait 4.5");
+        Shoot(470, 960);
+        Run("wait 5");
+        Assert.Equal(score, Manager.NowScore);
+        Assert.Equal("ArrowEmpty", StatusView.ArrowList[0].GetComponent<Image>().sprite.name);
+        Assert.Equal("ArrowFull", StatusView.ArrowList[1].GetComponent<Image>().sprite.name);
+        Assert.True(Find<Camera>("CharactorCamera").enabled);
+        Assert.False(Manager.IsCameraChange);
+    }
+
+    [Theory]
+    [InlineData(1)]
+    [InlineData(3)]
+    [InlineData(4)]
+    [InlineData(5)]
+    [InlineData(6)]
+    [InlineData(7)]
+    [InlineData(9)]
+    [InlineData(10)]
+    public void MovingPropsHoldWhileTheCameraFollowsAShot(int level)
+    {
+        Play(level);
+        Run("wait 4.5");
+        Assert.True(Moves("Mover", 2.5f));
+
+        Run("press 540 960", "wait 2", "release", "wait 0.1");
+        Assert.True(Manager.IsCameraChange);
+        Assert.False(Moves("Mover", 1));
+
+        Run("wait 3");
+        Assert.False(Manager.IsCameraChange);
+        Assert.True(Moves("Mover", 2.5f));
+    }
+
+    [Fact]
+    public void LevelAnimalsAnimationsAndTheBombMachineStopWhileTheCameraFollows()
+    {
+        Play(4);
+        Run("wait 4.5");
+        Animator chicken = Find<Animator>("Chicken");
+        Shoot(540, 960);
+        Run("wait 0.5");
+        Assert.Equal(0, chicken.speed);
+        Run("wait 4");
+        Assert.Equal(1, chicken.speed);
+
+        Play(8);
+        Run("wait 4.5");
+        Animation duck = Find<Animation>("DUCK");
+        Assert.True(duck.isPlaying);
+        Shoot(540, 960);
+        Run("wait 0.5");
+        Assert.False(duck.isPlaying);
+        Run("wait 4");
+        Assert.True(duck.isPlaying);
+
+        Play(12);
+        Run("wait 4.5");
+        Animation fan = Find<Animation>("Fan");
+        Assert.True(fan.isPlaying);
+        Shoot(540, 960);
+        Run("wait 0.5");
+        Assert.False(fan.isPlaying);
+        Run("wait 4");
+        Assert.True(fan.isPlaying);
+
+        foreach (string moving in new[] { "Machine", "Chicken(Clone)" })
+        {
+            Play(moving == "Machine" ? 14 : 24);
+            Run("wait 4.5");
+            Shoot(540, 960);
+            Run("wait 0.5");
+            Assert.False(Moves(moving, 2));
+            Run("wait 2");
+            Assert.True(Moves(moving, 2.5f));
+        }
+    }
+
+    /// <summary>
+    /// Whether the named object or anything under it moves within the time, seen every quarter second.
+    /// </summary>
+    bool Moves(string name, float seconds)
+    {
+        string first = Pose(name);
+        bool moved = false;
+        for (float t = 0; t < seconds; t += 0.25f)
+        {
+            Run("wait 0.25");
+            moved |= Pose(name) != first;
+        }
+        return moved;
+    }
+
+    /// <summary>
+    /// The local pose of every object under the named one, and how many there are.
+    /// </summary>
+    static string Pose(string name)
+    {
+        string pose = "";
+        foreach (Transform t in GameObject.Find(name).transform.GetComponentsInChildren<Transform>())
+        {
+            pose += t.name + t.localPosition + t.localEulerAngles + t.localScale + ";";
+        }
+        return pose;
+    }
+}

@@ -292,6 +292,160 @@ public class JobTests : GameTest
         }
     }
 
+    [Fact]
+    public void ResultsCountTheScoreUpSaveTheMedalAndLeadOn()
+    {
+        Run("wait 0.1");
+        Manager.NowLevel = 1;
+        Manager.NowScore = 25;
+        Manager.LoadScene("Balance");
+        Run("wait 0.1");
+        Assert.InRange(int.Parse(Text("text_Score")), 1, 24);
+        Run("wait 1");
+        Assert.Equal("25", Text("text_Score"));
+        Assert.Equal("SliverMedal", Find<Image>("SuccessMedal").sprite.name);
+        Assert.Equal(2, SaveData.Instance.LevelMedal[0]);
+        Assert.Equal(2, SaveData.Instance.NowLevel);
+        Assert.Equal(2, Manager.NowLevel);
+
+        Run("click btn_Start", "wait 0.1");
+        Assert.Equal("LoadScene", Scene);
+
+        Manager.NowScore = 5;
+        Manager.LoadScene("Balance");
+        Run("wait 1");
+        Assert.NotNull(Find<Button>("btn_OneMore"));
+        Assert.Null(Find<Button>("btn_Start"));
+        Assert.Equal(0, SaveData.Instance.LevelMedal[1]);
+        Assert.Equal(2, SaveData.Instance.NowLevel);
+        Run("click btn_OneMore", "wait 0.1");
+        Assert.Equal("LoadScene", Scene);
+
+        Manager.LoadScene("Balance");
+        Run("wait 1", "click btn_FailBack", "wait 0.1");
+        Assert.Equal("Select", Scene);
+    }
+
+    [Fact]
+    public void ProgressIsSavedOnQuitAndPauseAndReadOnTheNextStart()
+    {
+        Run("wait 0.1");
+        Manager.NowLevel = 1;
+        Manager.NowScore = 30;
+        Manager.LoadScene("Balance");
+        Run("wait 1", "quit");
+
+        Start();
+        Run("wait 0.1", "click btn_Play", "wait 0.1");
+        Assert.Equal(2, SaveData.Instance.NowLevel);
+        Assert.Equal("BlueTarget", Find<Button>("2").GetComponent<Image>().sprite.name);
+        Assert.Equal("GoldMedal", Find<Image>("Medal").sprite.name);
+
+        SaveData.Instance.PlayerGold = 7;
+        Engine.Pause(true);
+        Assert.Contains("\"PlayerGold\":7", File.ReadAllText(Path.Combine(DataPath, "Save", "SaveData.json")));
+    }
+
+    [Fact]
+    public void SoundsComeFromThePoolWithTheirMuteAndVolume()
+    {
+        Run("wait 0.1");
+        AudioManager audio = MonoSingleton<AudioManager>.Instance;
+        audio.PlaySound(AudioType.Click);
+        AudioSource effect = System.Array.Find(Object.FindObjectsOfType<AudioSource>(), a => a.clip.name == "Click");
+        Assert.True(effect.isPlaying);
+        Run("wait 0.3");
+        Assert.False(effect.gameObject.activeSelf);
+
+        audio.PlaySound(AudioType.Shot);
+        Assert.True(effect.gameObject.activeSelf);
+        Assert.Equal("Shot", effect.clip.name);
+        audio.ChangeEffectVolume(0.5f);
+        Assert.Equal(0.5f, effect.volume);
+        audio.MuteEffect(true);
+        Assert.Equal(0, effect.volume);
+        int sources = Object.FindObjectsOfType<AudioSource>().Length;
+        audio.PlaySound(AudioType.Goal);
+        Assert.Equal(sources, Object.FindObjectsOfType<AudioSource>().Length);
+
+        AudioSource bgm = System.Array.Find(Object.FindObjectsOfType<AudioSource>(), a => a.clip.name == "MainBgm");
+        audio.ChangeBgmVolume(0.25f);
+        Assert.Equal(0.25f, bgm.volume);
+        audio.MuteBgm(true);
+        Assert.Equal(0, bgm.volume);
+        audio.ChangeBgm(AudioType.Bgm1);
+        Assert.Equal("MainBgm", bgm.clip.name);
+    }
+
+    [Fact]
+    public void UiManagerShowsClosesRemovesAndFindsViewsAndHandlers()
+    {
+        Run("wait 0.1", "click btn_Play", "wait 0.1");
+        UIManager ui = MonoSingleton<UIManager>.Instance;
+        ui.ShowUI("TestView");
+        UITestView test = ui.GetUI<UITestView>();
+        Assert.Equal("UI_TestView", test.name);
+        Assert.NotNull(ui.GetHandler<TestViewHandler>());
+        Assert.NotNull(ui.GetHandler<SelectViewHandler>());
+        Run("wait 0.1", "click btn");
+        Assert.False(test.gameObject.activeSelf);
+        ui.ShowUI("TestView");
+        Assert.Same(test, ui.GetUI<UITestView>());
+        Assert.True(test.gameObject.activeSelf);
+
+        Manager.PauseGame();
+        ui.ShowUI("PauseView");
+        Run("wait 0.1", "click btn_Close");
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(ui.GetUI<UIPauseView>().gameObject.activeSelf);
+
+        test.ChangeUI("SettingView", true);
+        Assert.True(ui.GetUI<UISettingView>().gameObject.activeSelf);
+        Assert.False(test.gameObject.activeSelf);
+        ui.CloseUI("SettingView");
+        Assert.False(ui.GetUI<UISettingView>().gameObject.activeSelf);
+
+        ui.RemoveUI("PauseView");
+        Run("wait 0.1");
+        Assert.Null(ui.GetUI<UIPauseView>());
+        Assert.Null(ui.GetHandler<PauseViewHandler>());
+    }
+
+    [Fact]
+    public void CamerasOpenLookAndCloseAndFollowTheArrow()
+    {
+        Play(1);
+        Run("wait 4.5");
+        Transform target = new GameObject("target").transform;
+        target.position = new Vector3(0, 0, 10);
+        Camera side = new GameObject("side").AddComponent<Camera>();
+        System.Collections.Generic.List<float> scales = new System.Collections.Generic.List<float>();
+        CamearMananger.GetCamearMananger().CamearDataSet(side.transform, target, new Vector3(0, 0, -5), scales.Add).SetOpenTime(0.3f, 3, GamEnum.CamearOpneType.DelayToOpen);
+        Assert.True(side.gameObject.activeSelf);
+        Assert.Equal(new Vector3(0, 0, -5), side.transform.localPosition);
+        Assert.Equal(Vector3.forward, side.transform.forward);
+        Run("wait 2");
+        Assert.True(side.gameObject.activeSelf);
+        Run("wait 0.6");
+        Assert.False(side.gameObject.activeSelf);
+        Assert.Equal(new float[] { 1, 1 }, scales);
+
+        CamearMananger.GetCamearMananger().CamearDataSet(side.transform, target, new Vector3(0, 0, -5), scales.Add).SetOpenTime(0.3f, 3, GamEnum.CamearOpneType.DirectlyOpen);
+        Assert.False(side.gameObject.activeSelf);
+        Run("wait 0.4");
+        Assert.True(side.gameObject.activeSelf);
+
+        Shoot(540, 960);
+        Run("wait 1.2");
+        Camera follow = Find<Camera>("FollowCamera1") ?? Find<Camera>("FollowCamera2");
+        Assert.Equal(follow.name == "FollowCamera1" ? new Vector3(-0.1f, 0, -0.8f) : new Vector3(-0.1f, 0, -1.4f), follow.transform.localPosition);
+
+        Run("wait 3");
+        Shoot(540, 500);
+        Run("wait 1.2");
+        Assert.Equal(0.05f, Mathf.Abs(Find<ArrowFollow>("Camera1").transform.localPosition.x), 4);
+    }
+
     /// <summary>
     /// Whether the named object or anything under it moves within the time, seen every quarter second.
     /// </summary>

@@ -260,25 +260,18 @@ public class JobTests : GameTest
         Run("wait 4");
         Assert.Equal(1, chicken.speed);
 
-        Play(8);
-        Run("wait 4.5");
-        Animation duck = Find<Animation>("DUCK");
-        Assert.True(duck.isPlaying);
-        Shoot(540, 960);
-        Run("wait 0.5");
-        Assert.False(duck.isPlaying);
-        Run("wait 4");
-        Assert.True(duck.isPlaying);
-
-        Play(12);
-        Run("wait 4.5");
-        Animation fan = Find<Animation>("Fan");
-        Assert.True(fan.isPlaying);
-        Shoot(540, 960);
-        Run("wait 0.5");
-        Assert.False(fan.isPlaying);
-        Run("wait 4");
-        Assert.True(fan.isPlaying);
+        foreach (string animated in new[] { "DUCK", "Fan" })
+        {
+            Play(animated == "DUCK" ? 8 : 12);
+            Run("wait 4.5");
+            Animation animation = Find<Animation>(animated);
+            Assert.True(animation.isPlaying);
+            Shoot(540, 960);
+            Run("wait 0.5");
+            Assert.False(animation.isPlaying);
+            Run("wait 4");
+            Assert.True(animation.isPlaying);
+        }
 
         foreach (string moving in new[] { "Machine", "Chicken(Clone)" })
         {

@@ -91,7 +91,5 @@ namespace UnityEngine
                 m_TrueBools.Add(name);
             }
         }
-
-        public bool GetBool(string name) => m_TrueBools.Contains(name);
     }
 }

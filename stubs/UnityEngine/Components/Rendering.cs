@@ -46,7 +46,6 @@ namespace UnityEngine
         public Vector4 GetVector(string name) => Get<Vector4>(name);
         public float GetFloat(string name) => Get<float>(name);
         public Texture GetTexture(string name) => Get<Texture>(name);
-        public Matrix4x4 GetMatrix(string name) => Get<Matrix4x4>(name);
 
         T Get<T>(string name) => m_Values.TryGetValue(name, out object v) ? (T)v : default;
     }

@@ -25,8 +25,6 @@ namespace UnityEngine
             set => m_Name = value;
         }
 
-        public int GetInstanceID() => m_Id;
-
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         // A destroyed object compares equal to null, as in the engine.

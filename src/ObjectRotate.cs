@@ -24,4 +24,11 @@ public class ObjectRotate : RotateBasic
             StartRotate();
         });
     }
+
+    private void OnDestroy()
+    {
+        // 物体销毁后停止旋转，不再调用 UnityAction
+        TweenMananger.DesTween(this);
+        m_Tween.Kill();
+    }
 }

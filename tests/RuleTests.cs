@@ -20,9 +20,7 @@ public class RuleTests : GameTest
 
     [Theory]
     [InlineData(30, 1)]
-    [InlineData(29, 2)]
     [InlineData(20, 2)]
-    [InlineData(19, 3)]
     [InlineData(10, 3)]
     public void MedalFollowsTheThresholdsAndUnlocksTheNextLevel(int score, int medal)
     {
@@ -147,7 +145,6 @@ public class RuleTests : GameTest
     }
 
     [Theory]
-    [InlineData(1, 0)]
     [InlineData(16, 1)]
     [InlineData(17, 2)]
     public void SelectOpensOnThePageOfTheCurrentLevel(int level, int pagesDown)

@@ -72,6 +72,17 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
+    /// Opens the results of a level played to the score, a second after the match ends.
+    /// </summary>
+    protected void Results(int level, int score)
+    {
+        Manager.NowLevel = level;
+        Manager.NowScore = score;
+        Manager.LoadScene("Balance");
+        Run("wait 1");
+    }
+
+    /// <summary>
     /// Holds the bow for two seconds (the shot is armed after 1.5 s), aiming by a drag from the screen's
     /// centre to (x, y), and releases.
     /// </summary>

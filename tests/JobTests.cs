@@ -304,9 +304,7 @@ public class JobTests : GameTest
         Run("click btn_Start", "wait 0.1");
         Assert.Equal("LoadScene", Scene);
 
-        Manager.NowScore = 5;
-        Manager.LoadScene("Balance");
-        Run("wait 1");
+        Results(2, 5);
         Assert.NotNull(Find<Button>("btn_OneMore"));
         Assert.Null(Find<Button>("btn_Start"));
         Assert.Equal(0, SaveData.Instance.LevelMedal[1]);
@@ -323,10 +321,8 @@ public class JobTests : GameTest
     public void ProgressIsSavedOnQuitAndPauseAndReadOnTheNextStart()
     {
         Run("wait 0.1");
-        Manager.NowLevel = 1;
-        Manager.NowScore = 30;
-        Manager.LoadScene("Balance");
-        Run("wait 1", "quit");
+        Results(1, 30);
+        Run("quit");
 
         Start();
         Run("wait 0.1", "click btn_Play", "wait 0.1");

@@ -10,14 +10,6 @@ using Xunit;
 /// </summary>
 public class RuleTests : GameTest
 {
-    void Results(int level, int score)
-    {
-        Manager.NowLevel = level;
-        Manager.NowScore = score;
-        Manager.LoadScene("Balance");
-        Run("wait 1");
-    }
-
     [Theory]
     [InlineData(30, 1)]
     [InlineData(20, 2)]

@@ -11,6 +11,7 @@ public class ChickenScript : MonoBehaviour
     {
         if (IsDeath)
         {
+            MonoSingleton<UIManager>.Instance.GetUI<UIStatusView>().AddScore(0);
             return;
         }
         IsDeath = true;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 碟子：第一次射中得10分并受重力掉落，之后不再反应
+/// 碟子：第一次射中得10分并受重力掉落，之后射中只算未中
 /// </summary>
 public class DishScript : MonoBehaviour
 {
@@ -11,6 +11,7 @@ public class DishScript : MonoBehaviour
     {
         if (!CanAddPoint)
         {
+            MonoSingleton<UIManager>.Instance.GetUI<UIStatusView>().AddScore(0);
             return;
         }
         CanAddPoint = false;

@@ -12,6 +12,7 @@ public class DuckScript : MonoBehaviour
     {
         if (isDeath)
         {
+            MonoSingleton<UIManager>.Instance.GetUI<UIStatusView>().AddScore(0);
             return;
         }
         isDeath = true;

@@ -225,6 +225,31 @@ public class JobTests : GameTest
     }
 
     [Theory]
+    [InlineData(6)]
+    [InlineData(11)]
+    [InlineData(12)]
+    public void ASecondHitOnAPropThatReactedIsAMissAndPlayGoesOn(int level)
+    {
+        Play(level);
+        foreach (DishScript bottle in Object.FindObjectsOfType<DishScript>())
+        {
+            // A bottle that lands within reach.
+            bottle.GetComponent<Rigidbody>().isKinematic = true;
+        }
+        Run("wait 4.5");
+        Shoot(470, 960);
+        Run("wait 5");
+        Shoot(470, 960);
+        Run("wait 1.5");
+        Assert.Equal("MISS", Text("HintText"));
+        Run("wait 4");
+        Assert.False(Manager.IsCameraChange);
+        Shoot(540, 960);
+        Run("wait 5");
+        Assert.Equal(20, Manager.NowScore);
+    }
+
+    [Theory]
     [InlineData(1)]
     [InlineData(3)]
     [InlineData(4)]

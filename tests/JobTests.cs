@@ -274,6 +274,29 @@ public class JobTests : GameTest
     }
 
     [Fact]
+    public void AnArrowTurnedAsideHitsTheDuckTheRayNames()
+    {
+        Play(8);
+        Run("wait 4.5");
+        Shoot(605, 960);
+        Run("wait 5");
+        Assert.Equal(10, Manager.NowScore);
+        Assert.False(Manager.IsCameraChange);
+    }
+
+    [Fact]
+    public void ALeftLevelsPartsStayOutOfTheNextLevel()
+    {
+        Play(4);
+        Run("wait 4.5");
+        Play(5);
+        Run("wait 4.5");
+        Assert.Equal(new[] { "ConeRotate" }, TweenMananger.Tweens.ConvertAll(t => t.GetType().Name));
+        Run("press 540 960", "wait 2", "release", "wait 0.1");
+        Assert.False(Moves("Mover", 1));
+    }
+
+    [Fact]
     public void LevelAnimalsAnimationsAndTheBombMachineStopWhileTheCameraFollows()
     {
         Play(4);

@@ -59,6 +59,7 @@ namespace DG.Tweening
                 killed = true;
                 return;
             }
+            // Safe mode: an exception in the setter or in OnComplete is logged as a warning and kills this tween alone.
             try
             {
                 if (!started)
@@ -67,16 +68,16 @@ namespace DG.Tweening
                     begin();
                 }
                 apply(e);
+                if (done)
+                {
+                    killed = true;
+                    onComplete?.Invoke();
+                }
             }
-            catch (NullReferenceException)
+            catch (Exception x)
             {
                 killed = true;
-                return;
-            }
-            if (done)
-            {
-                killed = true;
-                onComplete?.Invoke();
+                UnityEngine.Debug.LogWarning("DOTween safe mode: a tween was killed after this error: " + x.Message);
             }
         }
 

@@ -38,6 +38,8 @@ namespace UnityEngine
 
         public static void LogError(object message) => Console.Out.WriteLine("[Error] " + message);
 
+        public static void LogWarning(object message) => Console.Out.WriteLine("[Warning] " + message);
+
         public static void DrawLine(Vector3 start, Vector3 end, Color color)
         {
         }

@@ -11,7 +11,10 @@ namespace UnityEngine
         // Life cycle state: Awake sent, OnEnable in effect, Start sent.
         internal bool awoken, enabledCalled, started;
 
-        public GameObject gameObject { get; internal set; }
+        internal GameObject m_GameObject;
+
+        // As in the engine, a component destroyed at an earlier frame end no longer reaches its object.
+        public GameObject gameObject => destroyed ? throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.") : m_GameObject;
 
         public Transform transform => gameObject.transform;
 

@@ -58,9 +58,9 @@ namespace UnityEngine
         // Runs the routine up to its first yield at once, as the engine does.
         internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string method)
         {
-            if (!owner.gameObject.Running)
+            if (!owner.m_GameObject.Running)
             {
-                Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + owner.m_GameObject.name + "' is inactive!");
                 return null;
             }
             Coroutine c = new Coroutine { owner = owner, routine = routine, method = method };
@@ -149,7 +149,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (!c.owner.gameObject.Running)
+                if (!c.owner.m_GameObject.Running)
                 {
                     c.done = true;
                 }

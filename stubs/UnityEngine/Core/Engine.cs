@@ -271,7 +271,7 @@ namespace UnityEngine
 
         internal static void EnabledChanged(Behaviour b)
         {
-            if (b.gameObject == null || !b.gameObject.Running || !b.awoken)
+            if (b.m_GameObject == null || !b.m_GameObject.Running || !b.awoken)
             {
                 return;
             }
@@ -385,7 +385,7 @@ namespace UnityEngine
                     Send(c, "OnDestroy");
                 }
                 c.destroyed = true;
-                c.gameObject.components.Remove(c);
+                c.m_GameObject.components.Remove(c);
             }
             else
             {
@@ -398,7 +398,7 @@ namespace UnityEngine
         {
             foreach (Transform child in go.transform.children.ToArray())
             {
-                Kill(child.gameObject, messages);
+                Kill(child.m_GameObject, messages);
             }
             foreach (Component c in go.components.ToArray())
             {

@@ -60,7 +60,7 @@ namespace UnityEngine
 
         internal void Attach(Component c)
         {
-            c.gameObject = this;
+            c.m_GameObject = this;
             if (c is Transform t)
             {
                 m_Transform = t;

@@ -1,4 +1,5 @@
-// Stand-in for Unity's UnityEngine.Object, HideFlags and the inspector attributes (engine not available here).
+// Stand-in for Unity's UnityEngine.Object, HideFlags, MissingReferenceException and the inspector attributes
+// (engine not available here).
 using System;
 using System.Collections.Generic;
 
@@ -8,6 +9,13 @@ namespace UnityEngine
     {
         None = 0,
         DontSave = 52
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
+        }
     }
 
     public class Object
@@ -25,7 +33,7 @@ namespace UnityEngine
             set => m_Name = value;
         }
 
-        public override string ToString() => name + " (" + GetType().FullName + ")";
+        public override string ToString() => destroyed ? "null" : name + " (" + GetType().FullName + ")";
 
         // A destroyed object compares equal to null, as in the engine.
         public static bool operator ==(Object a, Object b)

@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics: Physics, Rigidbody, Collider, BoxCollider, MeshCollider, Collision,
-// Ray, RaycastHit and ForceMode (engine not available here). Plain boxes: each collider is an
-// axis-aligned box scaled by the world scale, rotation ignored; bodies move without responding.
+// Ray, RaycastHit and ForceMode (engine not available here). Plain boxes: each collider counts as
+// the axis-aligned box around its turned, scaled box; bodies move without responding.
 using System;
 using System.Collections.Generic;
 
@@ -21,13 +21,17 @@ namespace UnityEngine
 
         internal bool Touchable => enabled && !destroyed && gameObject.Running;
 
+        // The world box around the eight corners of the turned, scaled box.
         internal void Bounds(out Vector3 min, out Vector3 max)
         {
-            Vector3 s = Transform.Scale(Size, transform.lossyScale) * 0.5f;
-            s = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z));
-            Vector3 c = transform.TransformPoint(Center);
-            min = c - s;
-            max = c + s;
+            min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
+            max = -min;
+            for (int i = 0; i < 8; i++)
+            {
+                Vector3 corner = transform.TransformPoint(Center + Transform.Scale(Size, new Vector3((i & 1) - 0.5f, (i >> 1 & 1) - 0.5f, (i >> 2) - 0.5f)));
+                min = new Vector3(Math.Min(min.x, corner.x), Math.Min(min.y, corner.y), Math.Min(min.z, corner.z));
+                max = new Vector3(Math.Max(max.x, corner.x), Math.Max(max.y, corner.y), Math.Max(max.z, corner.z));
+            }
         }
 
         // The body this collider moves with: on its object or an ancestor.

@@ -66,6 +66,9 @@ namespace Host
                     case "show":
                         Show(said);
                         return said.ToString();
+                    case "pause":
+                        Engine.Pause(true);
+                        break;
                     case "quit":
                         Engine.Quit();
                         return said.ToString();

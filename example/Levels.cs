@@ -27,6 +27,14 @@ namespace Host
             {
                 Duck(root, new Vector3(3 + 2 * i, 1.5f, 15), 15);
             }
+            if (n == 3)
+            {
+                // Two blades, out of the aim's way, that the level's own controller turns.
+                Level3Controller turner = root.AddComponent<Level3Controller>();
+                turner.RotateObjPool = new[] { Go("Blade0", root, -8, 6, 30), Go("Blade1", root, 8, 6, 30) };
+                turner.dir = Level3Controller.Direction.Z;
+                turner.speed = 2;
+            }
             GameObject board = Go("Board", root, 0, 1.5f, 20);
             board.tag = "Target";
             board.AddComponent<TargetScript>();

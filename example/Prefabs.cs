@@ -15,7 +15,12 @@ namespace Host
             Engine.RegisterPrefab("Prefabs/UI/UI_PauseView", PauseView);
             Engine.RegisterPrefab("Prefabs/UI/UI_TestView", TestView);
             Engine.RegisterPrefab("Prefabs/Sound/EffectClip", () => Sound("EffectClip"));
-            Engine.RegisterPrefab("Prefabs/Sound/BgmClip", () => Sound("BgmClip"));
+            Engine.RegisterPrefab("Prefabs/Sound/BgmClip", () =>
+            {
+                GameObject music = Sound("BgmClip");
+                music.GetComponent<AudioSource>().loop = true;
+                return music;
+            });
             Engine.RegisterPrefab("UI/UIHintPanel", HintPanel);
             Engine.RegisterPrefab("Prefabs/Item/Item", Item);
             Engine.RegisterPrefab("Prefabs/Particle/射击烟尘", () => new GameObject("射击烟尘", typeof(ParticleSystem)));

@@ -110,6 +110,7 @@ namespace Host
             GameObject cameras = Root("Cameras");
             Camera aim = Go("CharactorCamera", cameras, 0, 1.5f, 0).AddComponent<Camera>();
             aim.enabled = false;
+            aim.fieldOfView = 62.5f;
             GameObject targetPoint = Go("TargetPoint", aim.gameObject, 0, 0, 0.5f);
             GameObject[] fly = new GameObject[3];
             for (int i = 0; i < 3; i++)

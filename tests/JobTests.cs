@@ -132,6 +132,7 @@ public class JobTests : GameTest
     {
         Play(1);
         Camera aim = Find<Camera>("CharactorCamera");
+        Assert.Equal(62.5f, aim.fieldOfView);
         Run("press 540 960", "wait 1");
         Assert.False(Manager.CanShot);
         Run("wait 0.8");
@@ -146,6 +147,7 @@ public class JobTests : GameTest
         Run("wait 2.5");
         Assert.True(aim.enabled);
         Assert.InRange(StatusView.slider_Score.value, 1 / 3f, 0.35f);
+        Assert.True(System.Array.Find(Object.FindObjectsOfType<AudioSource>(), a => a.clip.name == "Bgm1").isPlaying);
 
         Shoot(540, 500);
         Run("wait 1.5");
@@ -258,19 +260,20 @@ public class JobTests : GameTest
     [InlineData(7)]
     [InlineData(9)]
     [InlineData(10)]
-    public void MovingPropsHoldWhileTheCameraFollowsAShot(int level)
+    [InlineData(3, "Blade0")]
+    public void MovingPropsHoldWhileTheCameraFollowsAShot(int level, string piece = "Mover")
     {
         Play(level);
         Run("wait 4.5");
-        Assert.True(Moves("Mover", 2.5f));
+        Assert.True(Moves(piece, 2.5f));
 
         Run("press 540 960", "wait 2", "release", "wait 0.1");
         Assert.True(Manager.IsCameraChange);
-        Assert.False(Moves("Mover", 1));
+        Assert.False(Moves(piece, 1));
 
         Run("wait 3");
         Assert.False(Manager.IsCameraChange);
-        Assert.True(Moves("Mover", 2.5f));
+        Assert.True(Moves(piece, 2.5f));
     }
 
     [Fact]
@@ -379,7 +382,7 @@ public class JobTests : GameTest
         Assert.Equal("GoldMedal", Find<Image>("Medal").sprite.name);
 
         SaveData.Instance.PlayerGold = 7;
-        Engine.Pause(true);
+        Run("pause");
         Assert.Contains("\"PlayerGold\":7", File.ReadAllText(Path.Combine(DataPath, "Save", "SaveData.json")));
     }
 

@@ -61,10 +61,15 @@ namespace Assets.UI
         }
 
         /// <summary>
-        /// 把内容移到 pos，打开第 page 页
+        /// 把内容移到 pos，打开第 page 页；超过最后一页时打开最后一页
         /// </summary>
         public void SetDetalPos(int page, Vector2 pos, int rest)
         {
+            int lastPage = (childCount - 1) / MaxPerLine;
+            if (page > lastPage)
+            {
+                pos.y = lastPage * (Child.GetComponent<RectTransform>().sizeDelta.y + verticle);
+            }
             transform.Find("Viewport/Content").GetComponent<RectTransform>().anchoredPosition = pos;
         }
     }

@@ -139,6 +139,7 @@ public class RuleTests : GameTest
     [Theory]
     [InlineData(16, 1)]
     [InlineData(17, 2)]
+    [InlineData(81, 9)]
     public void SelectOpensOnThePageOfTheCurrentLevel(int level, int pagesDown)
     {
         Run("wait 0.1");

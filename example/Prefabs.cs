@@ -15,12 +15,7 @@ namespace Host
             Engine.RegisterPrefab("Prefabs/UI/UI_PauseView", PauseView);
             Engine.RegisterPrefab("Prefabs/UI/UI_TestView", TestView);
             Engine.RegisterPrefab("Prefabs/Sound/EffectClip", () => Sound("EffectClip"));
-            Engine.RegisterPrefab("Prefabs/Sound/BgmClip", () =>
-            {
-                GameObject music = Sound("BgmClip");
-                music.GetComponent<AudioSource>().loop = true;
-                return music;
-            });
+            Engine.RegisterPrefab("Prefabs/Sound/BgmClip", () => Sound("BgmClip", true));
             Engine.RegisterPrefab("UI/UIHintPanel", HintPanel);
             Engine.RegisterPrefab("Prefabs/Item/Item", Item);
             Engine.RegisterPrefab("Prefabs/Particle/射击烟尘", () => new GameObject("射击烟尘", typeof(ParticleSystem)));
@@ -57,9 +52,11 @@ namespace Host
             return go;
         }
 
-        static GameObject Sound(string name)
+        static GameObject Sound(string name, bool loop = false)
         {
-            return new GameObject(name, typeof(AudioSource));
+            GameObject go = new GameObject(name, typeof(AudioSource));
+            go.GetComponent<AudioSource>().loop = loop;
+            return go;
         }
 
         static GameObject HintPanel()

@@ -276,14 +276,17 @@ public class JobTests : GameTest
         Assert.True(Moves(piece, 2.5f));
     }
 
-    [Fact]
-    public void AnArrowTurnedAsideHitsTheDuckTheRayNames()
+    // Level 8: the duck's edge; level 1: far left, passing beside the apple.
+    [Theory]
+    [InlineData(8, 605, 10)]
+    [InlineData(1, 200, 0)]
+    public void AnArrowTurnedAsideHitsWhatTheRayNamesAlone(int level, int x, int score)
     {
-        Play(8);
+        Play(level);
         Run("wait 4.5");
-        Shoot(605, 960);
+        Shoot(x, 960);
         Run("wait 5");
-        Assert.Equal(10, Manager.NowScore);
+        Assert.Equal(score, Manager.NowScore);
         Assert.False(Manager.IsCameraChange);
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics: Physics, Rigidbody, Collider, BoxCollider, MeshCollider, Collision,
-// Ray, RaycastHit and ForceMode (engine not available here). Plain boxes: each collider counts as
-// the axis-aligned box around its turned, scaled box; bodies move without responding.
+// Ray, RaycastHit and ForceMode (engine not available here). Plain boxes: each collider is its
+// turned, scaled box, tested on the face axes of both boxes; bodies move without responding.
 using System;
 using System.Collections.Generic;
 
@@ -21,17 +21,26 @@ namespace UnityEngine
 
         internal bool Touchable => enabled && !destroyed && gameObject.Running;
 
-        // The world box around the eight corners of the turned, scaled box.
-        internal void Bounds(out Vector3 min, out Vector3 max)
+        // The box around the eight corners of the turned, scaled box, in the space of `space`
+        // (null: the world).
+        internal void Bounds(out Vector3 min, out Vector3 max, Transform space = null)
         {
             min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
             max = -min;
             for (int i = 0; i < 8; i++)
             {
                 Vector3 corner = transform.TransformPoint(Center + Transform.Scale(Size, new Vector3((i & 1) - 0.5f, (i >> 1 & 1) - 0.5f, (i >> 2) - 0.5f)));
+                corner = space == null ? corner : space.InverseTransformPoint(corner);
                 min = new Vector3(Math.Min(min.x, corner.x), Math.Min(min.y, corner.y), Math.Min(min.z, corner.z));
                 max = new Vector3(Math.Max(max.x, corner.x), Math.Max(max.y, corner.y), Math.Max(max.z, corner.z));
             }
+        }
+
+        // Whether this box, taken into the other's own space, overlaps the other's box.
+        internal bool Reaches(Collider other)
+        {
+            Bounds(out Vector3 min, out Vector3 max, other.transform);
+            return Physics.Overlap(min, max, other.Center - other.Size / 2, other.Center + other.Size / 2);
         }
 
         // The body this collider moves with: on its object or an ancestor.
@@ -140,14 +149,16 @@ namespace UnityEngine
             return hitInfo.collider != null;
         }
 
-        // Slab test; a ray starting inside the box does not hit it.
+        // Slab test in the collider's own space, where one unit along the ray keeps its distance;
+        // a ray starting inside the box does not hit it.
         static bool Enter(Ray ray, Collider col, out float enter)
         {
-            col.Bounds(out Vector3 min, out Vector3 max);
+            Vector3 min = col.Center - col.Size / 2, max = col.Center + col.Size / 2;
+            Vector3 origin = col.transform.InverseTransformPoint(ray.origin), direction = col.transform.InverseTransformPoint(ray.origin + ray.direction) - origin;
             float near = float.NegativeInfinity, far = float.PositiveInfinity;
             for (int i = 0; i < 3; i++)
             {
-                float o = At(ray.origin, i), d = At(ray.direction, i), t1 = (At(min, i) - o) / d, t2 = (At(max, i) - o) / d;
+                float o = At(origin, i), d = At(direction, i), t1 = (At(min, i) - o) / d, t2 = (At(max, i) - o) / d;
                 // NaN: the ray runs along this axis's slab, which then limits nothing.
                 if (!float.IsNaN(t1 + t2))
                 {
@@ -195,7 +206,8 @@ namespace UnityEngine
             {
                 for (int j = i + 1; j < n; j++)
                 {
-                    if ((bodies[i] == null && bodies[j] == null) || (object)bodies[i] == bodies[j] || !Overlap(min[i], max[i], min[j], max[j]))
+                    if ((bodies[i] == null && bodies[j] == null) || (object)bodies[i] == bodies[j] || !Overlap(min[i], max[i], min[j], max[j])
+                        || !colliders[i].Reaches(colliders[j]) || !colliders[j].Reaches(colliders[i]))
                     {
                         continue;
                     }
@@ -221,7 +233,7 @@ namespace UnityEngine
             }
         }
 
-        static bool Overlap(Vector3 aMin, Vector3 aMax, Vector3 bMin, Vector3 bMax)
+        internal static bool Overlap(Vector3 aMin, Vector3 aMax, Vector3 bMin, Vector3 bMax)
         {
             return aMin.x <= bMax.x && bMin.x <= aMax.x && aMin.y <= bMax.y && bMin.y <= aMax.y && aMin.z <= bMax.z && bMin.z <= aMax.z;
         }

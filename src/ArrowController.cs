@@ -71,7 +71,7 @@ public class ArrowController : MonoBehaviour
 
     private float TotalDistance;
     private float TotalWidth;
-    private float Width = Screen.width;
+    private float Width;
     private float WidthBi = 0.3148148f;
     public Transform arrowAni;
     private float moveX;
@@ -119,6 +119,7 @@ public class ArrowController : MonoBehaviour
         initTartRot2 = Xian2.transform.localEulerAngles;
 
         rect = UICanvas.GetComponent<RectTransform>();
+        Width = Screen.width;
 
         ShotVec = new Vector3(0, 0, 1);
 
@@ -248,10 +249,11 @@ public class ArrowController : MonoBehaviour
                 Debug.Log("开始按下 啊哈哈哈哈");
                 ReaetPos();
                 RedDotMananger._instance.BehaviorManagement(false);
+                // CanCancel is refreshed on every release: only a release over the shown cancel
+                // button cancels.
+                CanCancel = false;
                 if (UIManager.Instance.GetUI<UIStatusView>() && isCancelButton)
                 {
-                    // CanCancel is only refreshed while the cancel button is shown; otherwise it
-                    // keeps its last value.
                     CanCancel = UIManager.Instance.GetUI<UIStatusView>().ComputePosition(LastPos);
                 }
                 if (GameManager.Instance.CanShot)
@@ -274,10 +276,11 @@ public class ArrowController : MonoBehaviour
                         // shows the next wind.
                         StartGameRandomWinDirection();
                         // Only these tags count as targets; any other hit becomes a straight shot
-                        // without a target.
-                        if (hit.transform.tag == "Target" || hit.transform.tag == "Wooden" || hit.transform.tag == "Doll" ||
+                        // without a target, and a ray that hits nothing (open sky) flies on as a
+                        // miss on the far backdrop.
+                        if (hit.transform != null && (hit.transform.tag == "Target" || hit.transform.tag == "Wooden" || hit.transform.tag == "Doll" ||
                         hit.transform.tag == "Chicken" || hit.transform.tag == "Duck" || hit.transform.tag == "Craft" ||
-                        hit.transform.tag == "HumanTarget" || hit.transform.tag == "Bomb")
+                        hit.transform.tag == "HumanTarget" || hit.transform.tag == "Bomb"))
                         {
                             GameManager.Instance.NowTargetName = hit.transform.tag;
                             GameManager.Instance.HaveTarget = true;
@@ -290,7 +293,13 @@ public class ArrowController : MonoBehaviour
                         else
                         {
                             GameManager.Instance.HaveTarget = false;
-                            GameManager.Instance.NowTargetName = hit.transform.tag;
+                            GameManager.Instance.NowTargetName = hit.transform != null ? hit.transform.tag : "Far";
+                            if (hit.transform == null)
+                            {
+                                // No backdrop will take this arrow, so it is spent now.
+                                hit.point = ray.origin + ray.direction * 1000;
+                                UIManager.Instance.GetUI<UIStatusView>().ReduceArrowNum();
+                            }
                             TweenMananger.StopTween();
                             ShotNoTarget(hit.point);
                             CharacterControl.Instance.NextStep();
@@ -649,11 +658,11 @@ public class ArrowController : MonoBehaviour
     }
     public void ReaetPos()
     {
-        // Draw tweens are paused, not killed, before the return tweens start, so both sets do not
-        // drive the same transforms.
+        // Draw tweens are killed before the return tweens start, so both sets do not drive the same
+        // transforms and none is left behind in the tween engine.
         foreach (var i in tweens)
         {
-            i.Pause();
+            i.Kill();
         }
         tweens.Clear();
         // The return tween lasts time - 0.4 s, e.g. after a full draw time is about 0.66 s, giving

@@ -37,7 +37,9 @@ public class AudioManager : MonoSingleton<AudioManager>
         a_s.clip = clipDic[type];
         a_s.volume = SaveData.Instance.EffectVolume;
         a_s.Play();
-        effects.Add(a_s);
+        // The pool hands the same sources back; each is listed once.
+        if (!effects.Contains(a_s))
+            effects.Add(a_s);
         MonoSingleton<GameObjectPool>.Instance.CloseGameObjectDelay(go,clipDic[type].length);
     }
     
@@ -81,7 +83,7 @@ public class AudioManager : MonoSingleton<AudioManager>
         SaveData.Instance.EffectVolume = vol;
         foreach (AudioSource effect in effects)
         {
-            effect.volume = vol;
+            effect.volume = SaveData.Instance.MuteEffect?0:vol;
         }
     }
     
@@ -89,7 +91,7 @@ public class AudioManager : MonoSingleton<AudioManager>
     {
         SaveData.Instance.BgmVolume = vol;
         if(bgm!=null)
-            bgm.volume = vol;
+            bgm.volume = SaveData.Instance.MuteBgm?0:vol;
     }
 
     public void MuteEffect(bool mute)

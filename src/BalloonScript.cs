@@ -51,14 +51,14 @@ public class BalloonScript : MonoBehaviour
         ps.gameObject.SetActive(true);
         ps.Play();
         CanAddPoint = false;
-        StartCoroutine(waitToDestory());
+        StartCoroutine(waitToDestory(ps));
     }
 
     public void ChangeMaterial()
     {
         CanAddPoint = true;
     }
-    IEnumerator waitToDestory()
+    IEnumerator waitToDestory(ParticleSystem ps)
     {
         yield return new WaitForSeconds(3);
         if (ps.gameObject.activeSelf)

@@ -35,9 +35,7 @@ public class CloneScript : MonoBehaviour
             // Spawning pauses while the camera is changing.
             if (!MonoSingleton<GameManager>.Instance.IsCameraChange)
             {
-                // Fixed delta is added once per rendered frame, so timing follows frame rate
-                // rather than real seconds.
-                time += Time.fixedDeltaTime;
+                time += Time.deltaTime;
                 if (time >= waittime)
                 {
                     time = 0;

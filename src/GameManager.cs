@@ -133,7 +133,8 @@ public class GameManager : MonoSingleton<GameManager>
         }
         else
         {
-            Time.timeScale = 1;
+            // A paused game stays paused.
+            Time.timeScale = isPause ? 0 : 1;
         }
     }
 

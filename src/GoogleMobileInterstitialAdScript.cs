@@ -27,7 +27,10 @@ public class GoogleMobileInterstitialAdScript : MonoBehaviour
     private void RequestInterstitial()
     {
         string ID = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
-        // Each request builds a new ad object; a shown interstitial cannot be shown again.
+        // Each request builds a new ad object; a shown interstitial cannot be shown again, so the
+        // old one is destroyed.
+        if (interstitial != null)
+            interstitial.Destroy();
         interstitial = new InterstitialAd(ID);
         interstitial.OnAdLoaded += HandleOnAdLoaded;
         interstitial.OnAdFailedToLoad += HandleOnAdFailedToLoad;

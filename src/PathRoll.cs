@@ -60,9 +60,15 @@ public class PathRoll : TweenStateBasic
                 }, movePos[moveDotIndex].StopTime, movePos[moveDotIndex].StopTime).OnComplete(() =>
                 {
                     moveDotIndex++;
-                    // After the last point the object is unregistered and destroyed, so a path of
-                    // N points runs once, with no loop.
-                    if (moveDotIndex >= movePos.Count)
+                    // After the last point the path runs again while MovePeriod asks for more
+                    // periods (-1: for ever); after the last period the object is unregistered and
+                    // destroyed.
+                    if (moveDotIndex >= movePos.Count && (MovePeriod == -1 || ++period < MovePeriod))
+                    {
+                        moveDotIndex = 0;
+                        ObjectMove();
+                    }
+                    else if (moveDotIndex >= movePos.Count)
                     {
                         TweenMananger.DesTween(this);
                         Destroy(gameObject);

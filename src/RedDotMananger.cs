@@ -77,7 +77,7 @@ public class RedDotMananger : MonoBehaviour {
             redDot.SetActive(IsOpen);
             redDot.GetComponent<Image>().DOFade(1,0.1f);
             redDot.transform.DOScale(new Vector3(3.5f, 3.5f, 3.5f), 0.1f);
-            redDot.transform.DOScale(new Vector3(0.5f,0.5f,0.5f),0.5f);
+            redDot.transform.DOScale(new Vector3(0.5f,0.5f,0.5f),0.5f).SetDelay(0.1f);
             SetAnchorColor(true);
         }    
     }
@@ -90,13 +90,13 @@ public class RedDotMananger : MonoBehaviour {
         Targte1.GetComponent<Image>().DOColor(AnchorColor, Timer);
     }
     /// <summary>
-    /// Pauses the listed slide and delay tweens, turns the anchors white and resets the layout. The
+    /// Kills the listed slide and delay tweens, turns the anchors white and resets the layout. The
     /// dot's fade and scale tweens are not in the list.
     /// </summary>
     public void ClearData() {
         if (tweens != null&&tweens.Count>0) {
             foreach (var tween in tweens) {
-                tween.Pause(); 
+                tween.Kill(); 
             }
         }
         SetAnchorColor(false);

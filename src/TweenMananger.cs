@@ -65,8 +65,8 @@ public class TweenMananger
         {
             return;
         }
-        // Removing a null entry shifts later items down, so the item after it is skipped on this
-        // pass.
+        // Removing a null entry shifts later items down, so the index steps back to take the next
+        // one.
         for(int i=0;i<Tweens.Count;i++)
         {
             if(Tweens[i]!=null)
@@ -77,6 +77,7 @@ public class TweenMananger
             else
             {
                 Tweens.Remove(Tweens[i]);
+                i--;
             }
         }
     }

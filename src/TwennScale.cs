@@ -18,6 +18,7 @@ public class TwennScale : TweenStateBasic
     public int LoopCount = -1;
 
     Vector3 Vector3;
+    int loops;
 
     public void Start()
     {
@@ -56,8 +57,9 @@ public class TwennScale : TweenStateBasic
                     Vector3 = scale;
                 }
             }
-            // Restarts without end; LoopCount is not read here.
-            StartTween();
+            // Each leg is one loop; -1 restarts without end.
+            if (LoopCount < 0 || ++loops < LoopCount)
+                StartTween();
         });
     }
 }

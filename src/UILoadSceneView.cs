@@ -95,6 +95,8 @@ public class UILoadSceneView : UIBase
     /// </summary>
     IEnumerator LoadScene()
     {
+        // One load a view: a later call finds it running.
+        if (_async != null) yield break;
         _async = SceneManager.LoadSceneAsync("工地");
         // Keeps the new scene from activating until Update allows it.
         _async.allowSceneActivation = false;
@@ -103,7 +105,7 @@ public class UILoadSceneView : UIBase
 
     public void ShowProgressBar(int id)
     {
-        StartCoroutine("LoadScene", id);
+        StartCoroutine("LoadScene");
     }
 
 }

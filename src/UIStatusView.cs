@@ -182,7 +182,7 @@ public class UIStatusView : UIBase
     /// </summary>
     public void SetWindPowerUi()
     {
-        if (ArrowController.Instance.GetDirectionData().Split('/')[0] != "0")
+        if (ArrowController.Instance.GetDirectionData().Split('/')[0] != "0" && MonoSingleton<GameManager>.Instance.NowLevel > 10)
         {
             m_windPowerUi.SetActive(true);
         }

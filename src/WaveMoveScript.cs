@@ -48,7 +48,7 @@ public class WaveMoveScript : TweenStateBasic
         m_Tween = DOTween.To(() => transform.localPosition, x =>
         {
             transform.localPosition = x;
-        }, movePos[moveDotIndex].pos.localPosition, time = Isinitialize ?0: movePos[moveDotIndex].moveTime).SetEase(Ease.Linear).OnComplete(() =>
+        }, movePos[moveDotIndex].pos.localPosition, time = Isinitialize ?0: movePos[moveDotIndex].moveTime).SetEase(movePos[moveDotIndex].Ease).OnComplete(() =>
         {
             // Cleared after the first arrival so only the very first move is instant.
             Isinitialize = false;
@@ -70,14 +70,14 @@ public class WaveMoveScript : TweenStateBasic
                     else
                     {
                         moveDotIndex = 0;
-                        // -1 loops forever; otherwise the test is <=, so the path runs MovePeriod
-                        // plus two times before stopping, for example 4 for 2.
+                        // -1 loops forever; otherwise the path runs MovePeriod times before
+                        // stopping, for example 2 for 2.
                         if (MovePeriod == -1)
                         {
                             ObjectMove();
 
                         }
-                        else if (period <= MovePeriod)
+                        else if (period < MovePeriod - 1)
                         {
                             period++;
                             ObjectMove();

@@ -155,6 +155,17 @@ public class JobTests : GameTest
         Assert.Equal(10, Manager.NowScore);
         Run("wait 2.5");
 
+        // With the backdrop gone, a shot into open sky hits nothing and is a miss that spends its arrow.
+        Collider[] backdrop = System.Array.FindAll(Object.FindObjectsOfType<Collider>(), c => c.tag == "Floor" || c.tag == "Wall" || c.tag == "Far");
+        System.Array.ForEach(backdrop, c => c.enabled = false);
+        Shoot(540, 1500);
+        Run("wait 1.5");
+        Assert.Equal("MISS", Text("HintText"));
+        Assert.Equal("ArrowEmpty", StatusView.ArrowList[2].GetComponent<Image>().sprite.name);
+        Run("wait 2.5");
+        Assert.False(Manager.IsCameraChange);
+        System.Array.ForEach(backdrop, c => c.enabled = true);
+
         Shoot(540, 960);
         Run("wait 4.5");
         Shoot(540, 960);
@@ -175,6 +186,10 @@ public class JobTests : GameTest
         Run("release", "wait 1");
         Assert.Empty(Manager.ArrowList);
         Assert.Equal(0, Manager.NowScore);
+
+        // An armed release before the button shows is a shot, even after a cancel over the button.
+        Run("press 540 960", "wait 1.6", "release");
+        Assert.Single(Manager.ArrowList);
     }
 
     [Fact]
@@ -415,6 +430,8 @@ public class JobTests : GameTest
         audio.ChangeBgmVolume(0.25f);
         Assert.Equal(0.25f, bgm.volume);
         audio.MuteBgm(true);
+        Assert.Equal(0, bgm.volume);
+        audio.ChangeBgmVolume(0.5f);
         Assert.Equal(0, bgm.volume);
         audio.ChangeBgm(AudioType.Bgm1);
         Assert.Equal("MainBgm", bgm.clip.name);

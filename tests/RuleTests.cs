@@ -201,6 +201,34 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void PathsRunTheirPeriodCountWithTheCurveOfEachPoint()
+    {
+        Run("wait 0.1");
+        WaveMoveScript wave = new GameObject("wave").AddComponent<WaveMoveScript>();
+        wave.MovePeriod = 2;
+        wave.movePos.Add(new WaveMoveScript.moveData { pos = new GameObject("P0").transform, StopTime = 0.5f, moveTime = 1 });
+        wave.movePos.Add(new WaveMoveScript.moveData { pos = new GameObject("P1").transform, StopTime = 0.5f, moveTime = 1, Ease = DG.Tweening.Ease.InQuad });
+        wave.movePos[1].pos.localPosition = new Vector3(4, 0, 0);
+        PathRoll path = new GameObject("path").AddComponent<PathRoll>();
+        path.MovePeriod = 2;
+        path.movePos.Add(new PathRoll.moveData { pos = wave.movePos[0].pos, StopTime = 0.25f, moveTime = 0.5f });
+        path.movePos.Add(new PathRoll.moveData { pos = wave.movePos[1].pos, StopTime = 0.25f, moveTime = 0.5f });
+
+        // Halfway through the move to P1, InQuad has covered a quarter of the way.
+        Run("wait 1");
+        Assert.InRange(wave.transform.localPosition.x, 0.6f, 1.4f);
+        // A pass of the path takes 2 s: it runs a second one.
+        Run("wait 2");
+        Assert.True(path != null);
+        // Two passes of the wave take 5 s; then it stands at P1.
+        Run("wait 2.5");
+        Assert.True(path == null);
+        Assert.Equal(new Vector3(4, 0, 0), wave.transform.localPosition);
+        Run("wait 1");
+        Assert.Equal(new Vector3(4, 0, 0), wave.transform.localPosition);
+    }
+
+    [Fact]
     public void PoolHandsBackIdleCopiesAndNotThoseDestroyedWithTheirParent()
     {
         Run("wait 0.1");

@@ -64,6 +64,11 @@ namespace GoogleMobileAds.Api
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
+        public void Destroy()
+        {
+            loaded = false;
+        }
+
         protected void Open()
         {
             OnAdOpening?.Invoke(this, EventArgs.Empty);
@@ -75,11 +80,6 @@ namespace GoogleMobileAds.Api
     {
         public BannerView(string adUnitId, AdSize size, AdPosition position) : base(adUnitId)
         {
-        }
-
-        public void Destroy()
-        {
-            loaded = false;
         }
     }
 

@@ -63,13 +63,14 @@ public class PathRoll : TweenStateBasic
                     // After the last point the path runs again while MovePeriod asks for more
                     // periods (-1: for ever); after the last period the object is unregistered and
                     // destroyed.
-                    if (moveDotIndex >= movePos.Count && (MovePeriod == -1 || ++period < MovePeriod))
+                    if (moveDotIndex >= movePos.Count)
                     {
-                        moveDotIndex = 0;
-                        ObjectMove();
-                    }
-                    else if (moveDotIndex >= movePos.Count)
-                    {
+                        if (MovePeriod == -1 || ++period < MovePeriod)
+                        {
+                            moveDotIndex = 0;
+                            ObjectMove();
+                            return;
+                        }
                         TweenMananger.DesTween(this);
                         Destroy(gameObject);
                     }

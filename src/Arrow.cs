@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using DG;
 using DG.Tweening;
 
 /// <summary>
@@ -75,7 +74,7 @@ public class Arrow : MonoBehaviour
 
         //没飞几秒就让第一支箭消失 （为了那种从下方无限打馒头的那种）
         DOTween.To(() => transform.GetComponent<Rigidbody>().velocity, x => transform.GetComponent<Rigidbody>().velocity = x, Vector3.zero, 0.5f).OnComplete(() => {
-            transform.gameObject.SetActive(false);
+            gameObject.SetActive(false);
         });
 
 
@@ -195,7 +194,7 @@ public class Arrow : MonoBehaviour
                 else if (other.transform.name == "Cube_")
                 {
                     transform.SetParent(other.transform.parent.parent);
-                    transform.transform.localScale = new Vector3(25, 25, 23);
+                    transform.localScale = new Vector3(25, 25, 23);
                 }
                 else if (!other.transform.name.Contains("no"))
                 {
@@ -285,7 +284,7 @@ public class Arrow : MonoBehaviour
                 MonoSingleton<UIManager>.Instance.GetUI<UIStatusView>().AddScore(10);
                 // The hit piece's collider object is hidden after CraftScript reacts, so it cannot
                 // be hit again.
-                other.transform.gameObject.SetActive(false);
+                other.gameObject.SetActive(false);
 
 
 
@@ -328,7 +327,7 @@ public class Arrow : MonoBehaviour
                 transform.GetComponent<Rigidbody>().useGravity = true;
                 // Gravity plus a 2 s ease to zero velocity makes the arrow drop instead of
                 // stopping dead at the balloon.
-                DG.Tweening.DOTween.To(() => { return transform.GetComponent<Rigidbody>().velocity; }, x => transform.GetComponent<Rigidbody>().velocity = x, Vector3.zero, 2f);
+                DOTween.To(() => { return transform.GetComponent<Rigidbody>().velocity; }, x => transform.GetComponent<Rigidbody>().velocity = x, Vector3.zero, 2f);
                 MonoSingleton<UIManager>.Instance.GetUI<UIStatusView>().ReduceArrowNum();
                 CanAddPoint = false;
                 _isFiring = false;
@@ -420,7 +419,7 @@ public class Arrow : MonoBehaviour
             if (CanAddPoint)
             {
                 CollisionChangeStatus();
-                transform.gameObject.SetActive(false);
+                gameObject.SetActive(false);
             }
 
         }
@@ -429,7 +428,7 @@ public class Arrow : MonoBehaviour
             if (CanAddPoint)
             {
                 CollisionChangeStatus();
-                transform.gameObject.SetActive(false);
+                gameObject.SetActive(false);
             }
 
         }

@@ -123,7 +123,7 @@ public class ArrowController : MonoBehaviour
 
         ShotVec = new Vector3(0, 0, 1);
 
-        Arrow.gameObject.layer = LayerMask.NameToLayer("Arrow");
+        Arrow.layer = LayerMask.NameToLayer("Arrow");
 
         CreateNewArrow();
         RedDotMananger._instance.BehaviorManagement(false);
@@ -372,9 +372,9 @@ public class ArrowController : MonoBehaviour
     {
         // direction is stored so GetDirectionData can report it; Range(0, 5) yields 0 to 4, and
         // case 0 sets no wind at all.
-        int a = direction = UnityEngine.Random.Range(0, 5);
-        Debug.Log(a + "   方向");
-        switch (a)
+        direction = UnityEngine.Random.Range(0, 5);
+        Debug.Log(direction + "   方向");
+        switch (direction)
         {
             case 0:
                 x = y = z = 0;
@@ -401,9 +401,6 @@ public class ArrowController : MonoBehaviour
     {
         NewArrow.SetActive(true);
         Debug.LogError("有目标的射击");
-        float dis = Vector3.Distance(NewArrow.transform.position, hitpoint);
-        // flytime is computed but not passed anywhere below.
-        float flytime = dis / 5;
         NewArrow.GetComponent<Arrow>().Fire22(hitpoint);
         AudioManager.Instance.PlaySound(AudioType.Shot2);
         GameManager.Instance.IsCameraChange = true;
@@ -614,7 +611,7 @@ public class ArrowController : MonoBehaviour
                 }
             }
         }
-        CharactorCamera.transform.localEulerAngles = new Vector3(-Xrotate * 1, Yrotate * 1, 0);
+        CharactorCamera.transform.localEulerAngles = new Vector3(-Xrotate, Yrotate, 0);
     }
 
     float ChangeFrameAddtime()

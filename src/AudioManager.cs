@@ -107,7 +107,7 @@ public class AudioManager : MonoSingleton<AudioManager>
     {
         SaveData.Instance.MuteBgm = mute;
         if(bgm!=null)
-            bgm.volume = mute?0:SaveData.Instance.BgmVolume;;
+            bgm.volume = mute?0:SaveData.Instance.BgmVolume;
     }
 
     public void ReduceBGM()

@@ -50,7 +50,7 @@ public class BadPersonScript : MonoBehaviour
             // After 0.5 s the parts move under the arrow pool and take the BottleLayer layer and
             // Far tag.
             BadPersonPool[i].transform.SetParent(ArrowController.Instance.ArrowPool.transform);
-            BadPersonPool[i].gameObject.layer = LayerMask.NameToLayer("BottleLayer");
+            BadPersonPool[i].layer = LayerMask.NameToLayer("BottleLayer");
             BadPersonPool[i].tag = "Far";
         }
     }

@@ -22,7 +22,7 @@ public class BezierCurve : TweenStateBasic {
     [Header("曲线系数*100"), Range(0, 10)]
     public float currcoefficient = 1f;
     [Header("曲线形式")]
-    public DG.Tweening.Ease Ease = DG.Tweening.Ease.Linear;
+    public Ease Ease = Ease.Linear;
     private void Start() {
         // vecList must hold at least two points.
         transform.localPosition = vecList[1];

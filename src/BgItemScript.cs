@@ -54,7 +54,7 @@ public class BgItemScript : MonoBehaviour
                 transform.GetComponent<Image>().sprite = GrayTarget;
             }
 
-            if (Medal.gameObject.activeSelf)
+            if (Medal.activeSelf)
             {
                 Medal.SetActive(false);
             }

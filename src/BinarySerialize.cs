@@ -23,10 +23,7 @@ public class BinarySerialize : DataSerialize
         {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Serialize(stream, data);
-            memoryDatas = new byte[stream.Length];
-            stream.Read(memoryDatas,0, (int)stream.Length);
             memoryDatas= stream.ToArray();
-            return;
         }
     }
     /// <summary>

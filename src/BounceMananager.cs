@@ -35,7 +35,7 @@ public class BounceMananager : TweenStateBasic {
         BounceRotate = tweens[index];
         this.BounceRotate.StartBouns();
         m_Tween = DOTween.To(
-            () => time, x => time = x, BounceperiodTime, BounceperiodTime).SetEase(DG.Tweening.Ease.Linear).OnComplete(() => {
+            () => time, x => time = x, BounceperiodTime, BounceperiodTime).SetEase(Ease.Linear).OnComplete(() => {
                 time = 0;
                 index++;
                 if (index >= tweens.Length) {

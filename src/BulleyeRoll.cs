@@ -24,7 +24,7 @@ public class BulleyeRoll : TweenStateBasic {
 
     public void StartInstance() {
         m_Tween = DOTween.To(
-           () => time, x => time = x, InstacneTime, _time = (isStart ? 0: InstacneTime) ).SetEase(DG.Tweening.Ease.Linear).OnComplete(() => {
+           () => time, x => time = x, InstacneTime, _time = (isStart ? 0: InstacneTime) ).SetEase(Ease.Linear).OnComplete(() => {
                isStart = false;
                if (InsTanceType== GamEnum.InsTanceType.Random) {//随机加载
                   // Integer Random.Range excludes the upper bound, so any target index can be

@@ -84,7 +84,7 @@ public class CamearMananger : MonoBehaviour
         CamearPos = pos;
 
 
-        FollowingPoints = (pos);
+        FollowingPoints = pos;
 
         return this;
     }

@@ -219,8 +219,7 @@ public class CharacterControl : MonoBehaviour
     {
         // Any index other than 1 puts the object back at its start; 1 sends it to 1000,1000,1000,
         // out of view.
-        var flag = index == 1 ? false : true;
-        if (flag)
+        if (index != 1)
         {
             transform.localPosition = thispos;
         }

@@ -31,9 +31,9 @@ public class ConeRotate : TweenStateBasic {
     }
     public void CloseRoatate() {
       m_Tween=  DOTween.To(
-        () => rotateX,x=> rotateX = x, 360, RoatatePeriod).SetEase(DG.Tweening.Ease.Linear).SetLoops(-1).OnComplete(()=> {
+        () => rotateX,x=> rotateX = x, 360, RoatatePeriod).SetEase(Ease.Linear).SetLoops(-1).OnComplete(()=> {
             m_Tween=   DOTween.To(
-        () => rotateX, x => rotateX = x, 0, RoatatePeriod).SetEase(DG.Tweening.Ease.Linear);
+        () => rotateX, x => rotateX = x, 0, RoatatePeriod).SetEase(Ease.Linear);
         });
     }
 }

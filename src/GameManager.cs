@@ -140,7 +140,7 @@ public class GameManager : MonoSingleton<GameManager>
 
     public static GameObject InstantiateGameObject(GameObject parent, GameObject prefab)
     {
-        GameObject go = GameObject.Instantiate(prefab) as GameObject;
+        GameObject go = GameObject.Instantiate(prefab);
         if (go != null && parent != null)
         {
             Transform transform = go.transform;

@@ -21,7 +21,7 @@ public class InstantiationObjMananger : BulleyeRoll {
 
     public  void StartInstance() {
             m_Tween = DOTween.To(
-            () => time, x => time = x, InstacneTime, _time = (isStart ? 0 : InstacneTime)).SetEase(DG.Tweening.Ease.Linear).OnComplete(() => {
+            () => time, x => time = x, InstacneTime, _time = (isStart ? 0 : InstacneTime)).SetEase(Ease.Linear).OnComplete(() => {
                 isStart = false;
                 // Reset so the next cycle tweens from 0 again.
                 time = 0;

@@ -32,7 +32,7 @@ public class Level24Controller : MonoBehaviour
 
         // Cloned after SetGameObj so the copy keeps the scale and rotation; only its position is
         // changed.
-        Chicken1 = Instantiate(Chicken, this.transform); ;
+        Chicken1 = Instantiate(Chicken, this.transform);
         Chicken1.transform.localPosition = new Vector3(10, -31, 36);
         Chicken.GetComponent<Animator>().SetBool("CanWalk", true);
         Chicken1.GetComponent<Animator>().SetBool("CanWalk", true);

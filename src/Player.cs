@@ -52,10 +52,10 @@ public class Player : MonoBehaviour {
 	/// </summary>
 	void UpdateShader()
 	{
-		Vector4 worldPos = (Vector4)transform.position;
+		Vector4 worldPos = transform.position;
 		Vector3 lightDir = mLight.transform.forward;
 
-		Vector4 projDir = (Vector4)lightDir;
+		Vector4 projDir = lightDir;
 		foreach (var v in mMatList)
 		{
 			if (v == null) continue;

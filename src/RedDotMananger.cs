@@ -27,11 +27,9 @@ public class RedDotMananger : MonoBehaviour {
         state = State.One;
     }
     public void InitializeState(bool trueOrfalse) {//初始化开关状态
-        var obj1 = Targte1.transform;
-        Vector3 vector3 = new Vector3(0, 0, 0);
-        redDot.transform.localPosition = vector3;
-        obj1.localPosition = vector3;
-        Targte2.transform.localPosition = vector3;
+        redDot.transform.localPosition = Vector3.zero;
+        Targte1.transform.localPosition = Vector3.zero;
+        Targte2.transform.localPosition = Vector3.zero;
         // Targets sit one Targte1 width plus 0.1 either side of centre; a width of 100 puts them
         // at -100.1 and 100.1.
         float a = Targte1.GetComponent<RectTransform>().sizeDelta.x + 0.1f;
@@ -43,7 +41,6 @@ public class RedDotMananger : MonoBehaviour {
         if (tweens == null)
             tweens = new List<Tween>();
         //镜子合并
-        float value = Mathf.Abs(Mathf.Abs(Targte1.transform.GetComponent<RectTransform>().localPosition.x) - redDot.GetComponent<RectTransform>().sizeDelta.x);
         Vector3 vec = Targte1.transform.localPosition;
         tweens.Add(
             DOTween.To(
@@ -72,7 +69,7 @@ public class RedDotMananger : MonoBehaviour {
     public void SetDotState() {
         // The dot is revealed only when it is inactive in the hierarchy. A call while it is
         // showing does nothing.
-        bool IsOpen = redDot.gameObject.activeInHierarchy? false:true;
+        bool IsOpen = !redDot.activeInHierarchy;
         if (IsOpen) {
             redDot.SetActive(IsOpen);
             redDot.GetComponent<Image>().DOFade(1,0.1f);

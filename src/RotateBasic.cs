@@ -45,7 +45,7 @@ public abstract class RotateBasic : TweenStateBasic
         LoadAngle();
         // Overwrites localRotation every step, so any other rotation applied to this object is
         // lost.
-        transform.localRotation = UnityEngine.Quaternion.Euler(vector3);
+        transform.localRotation = Quaternion.Euler(vector3);
 
     }
     /// <summary>

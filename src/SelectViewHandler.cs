@@ -134,8 +134,7 @@ public class SelectViewHandler : UIHandler
         View.text_Stage.text =  i.ToString();
         MonoSingleton<GameManager>.Instance.NowLevel = i;
 
-        Stage sta = new Stage();
-        sta = MonoSingleton<GameManager>.Instance.ReadStageList[i - 1];
+        Stage sta = MonoSingleton<GameManager>.Instance.ReadStageList[i - 1];
         View.text_GoldScore.text = sta.Gold.ToString();
         View.text_SliverScore.text = sta.Sliver.ToString();
         View.text_CopperScore.text = sta.Copper.ToString();

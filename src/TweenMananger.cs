@@ -50,12 +50,9 @@ public class TweenMananger
         {
             return;
         }
-        if (Tweens != null)
+        if (Tweens.Contains(tween))
         {
-            if (Tweens.Contains(tween))
-            {
-                Tweens.Remove(tween);
-            }
+            Tweens.Remove(tween);
         }
     }
 

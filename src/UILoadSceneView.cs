@@ -80,7 +80,7 @@ public class UILoadSceneView : UIBase
             }
             // Spreads the load percentage over the part of the bar still empty; with value 0.2 and
             // 50 percent, the bar shows 0.6.
-            processBar.value = nowProcess / 100f * (1 - value) / 1 + value;
+            processBar.value = nowProcess / 100f * (1 - value) + value;
             if (nowProcess == 100)
             {
                 // Activation is only released once the bar reaches full, so the scene never

@@ -157,7 +157,7 @@ public class UISelectView : UIBase
 
         // Eight levels per page, rounded up; NowLevel 17 gives page 3 with 1 left over, NowLevel
         // 16 gives page 2 with 0.
-        int nowpage = (int)SaveData.Instance.NowLevel / 8;
+        int nowpage = SaveData.Instance.NowLevel / 8;
         int overpage = SaveData.Instance.NowLevel % 8;
 
         nowpage = overpage == 0 ? nowpage : nowpage + 1;

@@ -332,7 +332,7 @@ public class UIStatusView : UIBase
         // otherwise play returns to the character camera.
         if (MonoSingleton<GameManager>.Instance.CanBanlance || MonoSingleton<GameManager>.Instance.NowScore >= GoldScore)
         {
-            UnityEngine.GL.Clear(false, true, Color.black);
+            GL.Clear(false, true, Color.black);
             MonoSingleton<GameManager>.Instance.LoadScene("Balance");
         }
         else
@@ -445,7 +445,7 @@ public class UIStatusView : UIBase
         {
             return;
         }
-        OtherCamera.gameObject.SetActive(true);
+        OtherCamera.SetActive(true);
         nowCamera.gameObject.SetActive(false);
         IsChange = true;
         StartCoroutine(WaitToCloseOtherCamera(OtherCamera));

@@ -15,7 +15,7 @@ public class VerticalSwitch : ObjectSwing
 
     public void Start()
     {
-        vector3 = new Vector3(0f, 0, 0);
+        vector3 = Vector3.zero;
         transform.localRotation = Quaternion.Euler(vector3);
         // A random start delay between 0 and DeayTime staggers neighbouring objects, for example 0
         // to 2 s.

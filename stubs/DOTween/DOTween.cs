@@ -4,10 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening.Core;
 
-namespace DG
-{
-}
-
 namespace DG.Tweening
 {
     public enum Ease

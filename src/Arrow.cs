@@ -88,7 +88,7 @@ public class Arrow : MonoBehaviour
         MonoSingleton<UIManager>.Instance.GetUI<UIStatusView>().ReduceArrowNum();
         _isFiring = false;
 
-        t.Kill();
+        flyTween.Kill();
         transform.GetComponent<BoxCollider>().enabled = false;
         DOTween.To(() => Trail.time, e => Trail.time = e, 0f, 0.2f).OnComplete(() => {
             Trail.enabled = false;
@@ -103,7 +103,7 @@ public class Arrow : MonoBehaviour
 
     private ParticleSystem ps;
     private Vector3 ShotDirection;
-    private Tweener t;
+    private Tweener flyTween;
     private float ContinuedTime;
     private Tweener t1;
 
@@ -121,7 +121,7 @@ public class Arrow : MonoBehaviour
                 ChangeStatus();
                 other.GetComponent<MeshCollider>().enabled = false;
             }
-            other.transform.parent.GetComponent<DishScript>().AddGrivacy();
+            other.transform.parent.GetComponent<DishScript>().AddGravity();
         }
         else if (other.tag == "BadPerson")
         {
@@ -129,7 +129,7 @@ public class Arrow : MonoBehaviour
             if (CanAddPoint)
             {
                 ChangeStatus();
-                other.transform.parent.GetComponent<BadPersonScript>().AddGrivacy();
+                other.transform.parent.GetComponent<BadPersonScript>().AddGravity();
             }
         }
         else if (other.tag == "Apple")
@@ -162,7 +162,7 @@ public class Arrow : MonoBehaviour
             {
                 ChangeStatus();
             }
-            other.transform.parent.GetComponent<BottleScript>().AddGrivacy();
+            other.transform.parent.GetComponent<BottleScript>().AddGravity();
         }
         else if (other.transform.tag == "Target")
         {
@@ -348,7 +348,7 @@ public class Arrow : MonoBehaviour
                 ChangeStatus();
 
             }
-            other.transform.parent.parent.GetComponent<BubbleScript>().AddGrivacy();
+            other.transform.parent.parent.GetComponent<BubbleScript>().AddGravity();
         }
         else if (other.gameObject.tag == "Bulb")
         {
@@ -356,7 +356,7 @@ public class Arrow : MonoBehaviour
             {
                 ChangeStatus();
                 MonoSingleton<UIManager>.Instance.GetUI<UIStatusView>().AddScore(10);
-                other.transform.parent.parent.GetComponent<BulbScript>().AddGrivacy();
+                other.transform.parent.parent.GetComponent<BulbScript>().AddGravity();
             }
         }
         else if (other.gameObject.tag == "Mask")
@@ -523,7 +523,7 @@ public class Arrow : MonoBehaviour
     /// <summary>
     /// Restores the trail's width and lifetime, which the hit handlers tween down to zero.
     /// </summary>
-    public void IeWaitToStartTrail()
+    public void StartTrail()
     {
         if (!MonoSingleton<GameManager>.Instance.HaveTarget)
         {
@@ -583,7 +583,7 @@ public class Arrow : MonoBehaviour
         StartCoroutine(WaitToClosePs());
     }
 
-    public void StreightShot(Vector3 FireDir)
+    public void StraightShot(Vector3 FireDir)
     {
         // AddForce with the default ForceMode.Force applies 10000 × FireDir during this physics
         // step.
@@ -619,9 +619,9 @@ public class Arrow : MonoBehaviour
     }
     /// <summary>
     /// Points the arrow at lastPoint and moves it there in local space with a linear 0.8 s tween.
-    /// The tween is kept in t so a sticking hit can kill it.
+    /// The tween is kept in flyTween so a sticking hit can kill it.
     /// </summary>
-    public void Fire22(Vector3 lastPoint)
+    public void Fire(Vector3 lastPoint)
     {
 
 
@@ -639,8 +639,8 @@ public class Arrow : MonoBehaviour
             ContinuedTime = 1f;
         }
 
-        t = (transform.DOLocalMove(lastPoint, 0.8f, false).SetEase(Ease.Linear));
-        IeWaitToStartTrail();
+        flyTween = transform.DOLocalMove(lastPoint, 0.8f, false).SetEase(Ease.Linear);
+        StartTrail();
         _isFiring = true;
         HaveShooting = true;
     }

@@ -31,8 +31,8 @@ public class ArrowController : MonoBehaviour
     public GameObject Xian2;
     private Vector3 targetRot1 = new Vector3(39.342f, 37.909f, -2.195f);
     private Vector3 targetRot2 = new Vector3(33.116f, 78.78f, 22.678f);
-    private Vector3 initTartRot1;
-    private Vector3 initTartRot2;
+    private Vector3 initTargetRot1;
+    private Vector3 initTargetRot2;
 
     private Ray ray;
     private RaycastHit hit;
@@ -90,7 +90,7 @@ public class ArrowController : MonoBehaviour
 
     int direction;
     float windPower;
-    private float num = 0;
+    private float windFactor = 0;
     private float x = 0.02f;
     private float y = 0.02f;
     private float z = 0.02f;
@@ -115,8 +115,8 @@ public class ArrowController : MonoBehaviour
         InitCaRotation = CharactorCamera.transform.localEulerAngles;
         InitRwPos = CharactorObj.transform.localPosition;
         InitRwRotation = CharactorObj.transform.localEulerAngles;
-        initTartRot1 = Xian1.transform.localEulerAngles;
-        initTartRot2 = Xian2.transform.localEulerAngles;
+        initTargetRot1 = Xian1.transform.localEulerAngles;
+        initTargetRot2 = Xian2.transform.localEulerAngles;
 
         rect = UICanvas.GetComponent<RectTransform>();
         Width = Screen.width;
@@ -128,7 +128,7 @@ public class ArrowController : MonoBehaviour
         CreateNewArrow();
         RedDotMananger._instance.BehaviorManagement(false);
         LoadData();
-        StartGameRandomWinDirection();
+        StartGameRandomWindDirection();
     }
     void Update()
     {
@@ -146,7 +146,7 @@ public class ArrowController : MonoBehaviour
         }
         if (Input.GetMouseButtonDown(0))
         {//开始按下
-            UIManager.Instance.GetUI<UIStatusView>().ImmidiateCameraMove();
+            UIManager.Instance.GetUI<UIStatusView>().ImmediateCameraMove();
             CharacterControl.Instance.LaGongDengDai();
             waitTime = 0;
             Vector2 v;
@@ -175,10 +175,10 @@ public class ArrowController : MonoBehaviour
                 {
                     Debug.DrawLine(p.origin, m_hit.point, Color.black);
                 }
-                // The wind offset is added to the aim direction; num is zero until
-                // StartGameRandomWinDirection runs, and m_windPower is zero up to level 10, so the
+                // The wind offset is added to the aim direction; windFactor is zero until
+                // StartGameRandomWindDirection runs, and m_windPower is zero up to level 10, so the
                 // ray then follows TargetPoint exactly.
-                ray = new Ray(TargetPoint.transform.position, TargetPoint.transform.forward + new Vector3(x, y, z) * num * m_windPower);
+                ray = new Ray(TargetPoint.transform.position, TargetPoint.transform.forward + new Vector3(x, y, z) * windFactor * m_windPower);
                 if (Physics.Raycast(ray, out hit, Mathf.Infinity))
                 {
                     Debug.DrawLine(ray.origin, hit.point, Color.red);
@@ -247,7 +247,7 @@ public class ArrowController : MonoBehaviour
             if (Input.GetMouseButtonUp(0))
             {
                 Debug.Log("开始按下 啊哈哈哈哈");
-                ReaetPos();
+                ResetPos();
                 RedDotMananger._instance.BehaviorManagement(false);
                 // CanCancel is refreshed on every release: only a release over the shown cancel
                 // button cancels.
@@ -262,7 +262,7 @@ public class ArrowController : MonoBehaviour
                     {
                         // The ray is recast on release so the shot uses the aim of this exact
                         // frame, with the same wind offset shown while holding.
-                        ray = new Ray(TargetPoint.transform.position, TargetPoint.transform.forward + new Vector3(x, y, z) * num * m_windPower);
+                        ray = new Ray(TargetPoint.transform.position, TargetPoint.transform.forward + new Vector3(x, y, z) * windFactor * m_windPower);
                         if (Physics.Raycast(ray, out hit, Mathf.Infinity))
                         {
                             Debug.LogError(hit.transform.tag + "       偏移   +  taishou");
@@ -274,7 +274,7 @@ public class ArrowController : MonoBehaviour
                         GameManager.Instance.isDown = false;
                         // A new wind is rolled right after the shot ray is cast, so the next draw
                         // shows the next wind.
-                        StartGameRandomWinDirection();
+                        StartGameRandomWindDirection();
                         // Only these tags count as targets; any other hit becomes a straight shot
                         // without a target, and a ray that hits nothing (open sky) flies on as a
                         // miss on the far backdrop.
@@ -347,15 +347,15 @@ public class ArrowController : MonoBehaviour
     /// <summary>
     /// 开始游戏随机风向
     /// </summary>
-    public void StartGameRandomWinDirection()
+    public void StartGameRandomWindDirection()
     {
-        num = 0;
+        windFactor = 0;
         windPower = UnityEngine.Random.Range(0f, 3f);
         Debug.Log(windPower + "   风力");
         // windPower is a float in [0, 3), so equality with 2 is almost never true and the
         // divide-by-3 branch is the normal path; e.g. windPower 1.5 with weaponAddition 0.2 gives
-        // num = 1.5 / 3 * 0.8 = 0.4.
-        num = windPower == 2 ? windPower / 4 * (1 - GameManager.Instance.weaponAddition) : windPower / 3 * (1 - GameManager.Instance.weaponAddition);
+        // windFactor = 1.5 / 3 * 0.8 = 0.4.
+        windFactor = windPower == 2 ? windPower / 4 * (1 - GameManager.Instance.weaponAddition) : windPower / 3 * (1 - GameManager.Instance.weaponAddition);
         GetVector3();
     }
 
@@ -401,7 +401,7 @@ public class ArrowController : MonoBehaviour
     {
         NewArrow.SetActive(true);
         Debug.LogError("有目标的射击");
-        NewArrow.GetComponent<Arrow>().Fire22(hitpoint);
+        NewArrow.GetComponent<Arrow>().Fire(hitpoint);
         AudioManager.Instance.PlaySound(AudioType.Shot2);
         GameManager.Instance.IsCameraChange = true;
         GameManager.Instance.ArrowList.Add(NewArrow);
@@ -419,7 +419,7 @@ public class ArrowController : MonoBehaviour
     {
         Debug.LogError("没目标的射击");
         NewArrow.SetActive(true);
-        NewArrow.GetComponent<Arrow>().StreightShot((hitpoint - NewArrow.transform.position).normalized);
+        NewArrow.GetComponent<Arrow>().StraightShot((hitpoint - NewArrow.transform.position).normalized);
         NewArrow.transform.LookAt(hitpoint - NewArrow.transform.position);
         AudioManager.Instance.PlaySound(AudioType.Shot);
         GameManager.Instance.ArrowList.Add(NewArrow);
@@ -428,7 +428,7 @@ public class ArrowController : MonoBehaviour
         NewArrow.GetComponent<BoxCollider>().isTrigger = false;
         GameManager.Instance.IsCameraChange = true;
         NewArrow.transform.SetParent(ArrowPool.transform);
-        NewArrow.GetComponent<Arrow>().IeWaitToStartTrail();
+        NewArrow.GetComponent<Arrow>().StartTrail();
         StartCoroutine(WaitToCreate());
         CharactorCamera.fieldOfView = 62.5f;
         CanToBig = true;
@@ -653,7 +653,7 @@ public class ArrowController : MonoBehaviour
         rotate = arrowAni.transform.localEulerAngles;
         arrowAni.gameObject.SetActive(true);
     }
-    public void ReaetPos()
+    public void ResetPos()
     {
         // Draw tweens are killed before the return tweens start, so both sets do not drive the same
         // transforms and none is left behind in the tween engine.
@@ -667,8 +667,8 @@ public class ArrowController : MonoBehaviour
         // once.
         DOTween.To(() => arrowAni.transform.localPosition, x => arrowAni.transform.localPosition = x, startpos, time - 0.4f);
         DOTween.To(() => arrowAni.transform.localEulerAngles, x => arrowAni.transform.localEulerAngles = x, rotate, time - 0.4f);
-        DOTween.To(() => Xian1.transform.localEulerAngles, x => Xian1.transform.localEulerAngles = x, initTartRot1, time - 0.4f);
-        DOTween.To(() => Xian2.transform.localEulerAngles, x => Xian2.transform.localEulerAngles = x, initTartRot2, time - 0.4f);
+        DOTween.To(() => Xian1.transform.localEulerAngles, x => Xian1.transform.localEulerAngles = x, initTargetRot1, time - 0.4f);
+        DOTween.To(() => Xian2.transform.localEulerAngles, x => Xian2.transform.localEulerAngles = x, initTargetRot2, time - 0.4f);
         time = 0;
         ismove = false;
     }
@@ -679,7 +679,7 @@ public class ArrowController : MonoBehaviour
         if (time <= 0.65)
             time += Time.fixedDeltaTime;
         // The pull animation starts after about 0.44 s and runs only once per draw, guarded by
-        // ismove until ReaetPos clears it.
+        // ismove until ResetPos clears it.
         if (time >= 0.44f)
         {
             if (ismove)

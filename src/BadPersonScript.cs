@@ -21,7 +21,7 @@ public class BadPersonScript : MonoBehaviour
         }
     }
 
-    public void AddGrivacy()
+    public void AddGravity()
     {
         if (!CanAddPoint)
         {

@@ -29,7 +29,7 @@ public class BezierCurve : TweenStateBasic {
         index = 0;
         count = vecList.Count -1;
         StartMove();
-        TweenMananger.AddTwensEvent(this);
+        TweenMananger.AddTweenEvent(this);
     }
     void StartMove() {
         m_Tween = DOTween.To(

@@ -5,7 +5,7 @@ using DG.Tweening;
 /// Starts each registered BounceRotate in turn, one every BounceperiodTime seconds.
 /// </summary>
 public class BounceMananager : TweenStateBasic {
-    public static BounceMananager _instacne;
+    public static BounceMananager _instance;
     [Header("弹跳周期时间（弹起+落下）")]
     public float BounceperiodTime;
     private float time;
@@ -16,11 +16,11 @@ public class BounceMananager : TweenStateBasic {
     public BounceRotate[] tweens = new BounceRotate[2];
     int index = 0;
     private void Awake() {
-        _instacne = this;
+        _instance = this;
     }
     private void Start() {
-        StartBounsMove();
-        TweenMananger.AddTwensEvent(this);
+        StartBounceMove();
+        TweenMananger.AddTweenEvent(this);
     }
     public void AddBounceTween(BounceRotate tween) {
         for (int i = 0; i < tweens.Length; i++) {
@@ -30,10 +30,10 @@ public class BounceMananager : TweenStateBasic {
             }
         }
     }
-    public void StartBounsMove() {
+    public void StartBounceMove() {
         // The current slot must be filled by Start. BounceRotate registers itself in Awake.
         BounceRotate = tweens[index];
-        this.BounceRotate.StartBouns();
+        this.BounceRotate.StartBounce();
         m_Tween = DOTween.To(
             () => time, x => time = x, BounceperiodTime, BounceperiodTime).SetEase(Ease.Linear).OnComplete(() => {
                 time = 0;
@@ -41,7 +41,7 @@ public class BounceMananager : TweenStateBasic {
                 if (index >= tweens.Length) {
                     index = 0;
                 }
-                StartBounsMove();
+                StartBounceMove();
             });
     }
 

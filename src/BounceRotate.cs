@@ -11,20 +11,20 @@ public class BounceRotate : RotateBasic {
     float moveangle;
     private Ease m_Ease;
     private void Awake() {
-        // This object's Awake must run after BounceMananager's, so that _instacne is already set.
-        BounceMananager._instacne.AddBounceTween(this);
+        // This object's Awake must run after BounceMananager's, so that _instance is already set.
+        BounceMananager._instance.AddBounceTween(this);
         this.Rotate = minangle;
     }
     private void Start() {
         
     }
-    public void StartBouns() {
+    public void StartBounce() {
         this.Rotate = minangle;
         m_Ease = Ease.OutCubic;
         transform.localRotation = Quaternion.Euler(
            new Vector3(0, minangle, 0));
         StartRotate();
-        TweenMananger.AddTwensEvent(this);
+        TweenMananger.AddTweenEvent(this);
     }
     public override  void StartRotate() {
         // Rises to maxangle with OutCubic, then falls to minangle with InQuart. Only reaching

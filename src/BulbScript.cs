@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class BulbScript : MonoBehaviour
 {
-    public void AddGrivacy()
+    public void AddGravity()
     {
         transform.GetComponent<Rigidbody>().useGravity = true;
     }

@@ -19,7 +19,7 @@ public class BulleyeRoll : TweenStateBasic {
     // Use this for initialization
     public void Start() {
         StartInstance();
-        TweenMananger.AddTwensEvent(this);
+        TweenMananger.AddTweenEvent(this);
     }
 
     public void StartInstance() {
@@ -30,17 +30,17 @@ public class BulleyeRoll : TweenStateBasic {
                   // Integer Random.Range excludes the upper bound, so any target index can be
                   // picked.
                   int index=  Random.Range(0, target.Length);
-                  InstaceObj(target[index]);
+                  InstanceObj(target[index]);
                } else {//全部加载
                    foreach (var tar in target) {
-                       InstaceObj(tar);
+                       InstanceObj(tar);
                    }
                }
                StartInstance();
            });
     }
 
-    public void InstaceObj(GameObject obj) {
+    public void InstanceObj(GameObject obj) {
         //实例化预设
         var newObj = GameObject.Instantiate(obj, transform);
         // Copies are activated because their templates may be kept inactive.

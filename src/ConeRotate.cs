@@ -17,8 +17,8 @@ public class ConeRotate : TweenStateBasic {
     public ConeRotate OpStart() {
         transform.localRotation = Quaternion.Euler(new Vector3(0, 0,ExcursionAngle));
        
-        CloseRoatate();
-        TweenMananger.AddTwensEvent(this);
+        StartRotate();
+        TweenMananger.AddTweenEvent(this);
         return this;
     }
 
@@ -26,10 +26,10 @@ public class ConeRotate : TweenStateBasic {
         // Rotation is rebuilt each FixedUpdate from rotateX and the fixed tilt.
         transform.localRotation =Quaternion.Euler(new Vector3(rotateX, 0, ExcursionAngle));
     }
-    public Tween GETtWEEN() {
+    public Tween GetTween() {
         return m_Tween;
     }
-    public void CloseRoatate() {
+    public void StartRotate() {
       m_Tween=  DOTween.To(
         () => rotateX,x=> rotateX = x, 360, RoatatePeriod).SetEase(Ease.Linear).SetLoops(-1).OnComplete(()=> {
             m_Tween=   DOTween.To(

@@ -7,7 +7,7 @@ public class DishScript : MonoBehaviour
 {
     bool CanAddPoint = true;
 
-    public void AddGrivacy()
+    public void AddGravity()
     {
         if (!CanAddPoint)
         {

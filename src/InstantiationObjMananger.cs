@@ -16,7 +16,7 @@ public class InstantiationObjMananger : BulleyeRoll {
         } else {
             StartInstance();
         }     
-        TweenMananger.AddTwensEvent(this);
+        TweenMananger.AddTweenEvent(this);
     }
 
     public  void StartInstance() {
@@ -27,10 +27,10 @@ public class InstantiationObjMananger : BulleyeRoll {
                 time = 0;
                 if (InsTanceType == GamEnum.InsTanceType.Random) {//随机加载
                     int index = Random.Range(0, target.Length);
-                    InstaceObj(target[index]);
+                    InstanceObj(target[index]);
                 } else {//全部加载
                     foreach (var tar in target) {
-                        InstaceObj(tar);
+                        InstanceObj(tar);
                     }
                 }
                 if (!inversionMananger) {

@@ -31,7 +31,7 @@ public class PathRoll : TweenStateBasic
     void Start()
     {
         ObjectMove();
-        TweenMananger.AddTwensEvent(this);
+        TweenMananger.AddTweenEvent(this);
     }
 
     void ObjectMove()

@@ -37,7 +37,7 @@ public abstract class RotateBasic : TweenStateBasic
         // StartRotate runs before registration, so m_Tween exists before any global pause reaches
         // it.
         StartRotate();
-        TweenMananger.AddTwensEvent(this);
+        TweenMananger.AddTweenEvent(this);
     }
 
     public void FixedUpdate()

@@ -1,5 +1,5 @@
 /// <summary>
-/// Single 只控制当前的 m_Tween，List 控制 nn 中的全部 Tween
+/// Single 只控制当前的 m_Tween，List 控制 tweenList 中的全部 Tween
 /// </summary>
 public enum SaveType
 {

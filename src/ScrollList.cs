@@ -16,7 +16,7 @@ namespace Assets.UI
 
         private int arrangement;//0 横向排列，1 纵向排列
         private float horizontal;//横向间距
-        private float verticle;//纵向间距
+        private float vertical;//纵向间距
         private int childCount;
 
         public int ChildCount
@@ -35,11 +35,11 @@ namespace Assets.UI
                     int column = i % MaxPerLine;
                     if (arrangement == 1)
                     {
-                        item.GetComponent<RectTransform>().anchoredPosition = new Vector2(column * (size.x + horizontal), -line * (size.y + verticle));
+                        item.GetComponent<RectTransform>().anchoredPosition = new Vector2(column * (size.x + horizontal), -line * (size.y + vertical));
                     }
                     else
                     {
-                        item.GetComponent<RectTransform>().anchoredPosition = new Vector2(line * (size.x + horizontal), -column * (size.y + verticle));
+                        item.GetComponent<RectTransform>().anchoredPosition = new Vector2(line * (size.x + horizontal), -column * (size.y + vertical));
                     }
                 }
             }
@@ -55,9 +55,9 @@ namespace Assets.UI
             this.horizontal = horizontal;
         }
 
-        public void SetVerticle(float verticle)
+        public void SetVertical(float vertical)
         {
-            this.verticle = verticle;
+            this.vertical = vertical;
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace Assets.UI
             int lastPage = (childCount - 1) / MaxPerLine;
             if (page > lastPage)
             {
-                pos.y = lastPage * (Child.GetComponent<RectTransform>().sizeDelta.y + verticle);
+                pos.y = lastPage * (Child.GetComponent<RectTransform>().sizeDelta.y + vertical);
             }
             transform.Find("Viewport/Content").GetComponent<RectTransform>().anchoredPosition = pos;
         }

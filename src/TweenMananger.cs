@@ -19,7 +19,7 @@ public class TweenMananger
         }
     }
 
-    public static void AddTwensEvent(TweenStateBasic tween)
+    public static void AddTweenEvent(TweenStateBasic tween)
     {
         if (Tweens == null)
         {
@@ -88,7 +88,7 @@ public class TweenMananger
         // Entries are not null-checked here; a destroyed component left in the list would throw.
         foreach (var item in Tweens)
         {
-            item.TweenPaly();
+            item.TweenPlay();
         }
     }
 }

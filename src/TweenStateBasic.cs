@@ -3,18 +3,19 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Base for pausable motion: either one current m_Tween or, with SaveType.List, every tween in nn.
+/// Base for pausable motion: either one current m_Tween or, with SaveType.List, every tween in
+/// tweenList.
 /// </summary>
 public abstract  class TweenStateBasic : MonoBehaviour
 {
     protected Tween m_Tween;
-    protected List<Tween> nn = new List<Tween>();
+    protected List<Tween> tweenList = new List<Tween>();
     public  SaveType saveType;
-    public void TweenPaly()
+    public void TweenPlay()
     {
         if(saveType==SaveType.List)
         {
-            foreach (var item in nn)
+            foreach (var item in tweenList)
             {
                 if(item!=null)
                 {
@@ -33,7 +34,7 @@ public abstract  class TweenStateBasic : MonoBehaviour
     {
         if (saveType == SaveType.List)
         {
-            foreach (var item in nn)
+            foreach (var item in tweenList)
             {
                 item.Pause();
             }
@@ -48,10 +49,10 @@ public abstract  class TweenStateBasic : MonoBehaviour
     {
         // Unregisters so the registry holds no destroyed component.
         TweenMananger.DesTween(this);
-        if(nn!=null)
+        if(tweenList!=null)
         {
-            nn.Clear();
-            nn = null;
+            tweenList.Clear();
+            tweenList = null;
         }
     }
 

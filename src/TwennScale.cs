@@ -26,7 +26,7 @@ public class TwennScale : TweenStateBasic
         scale = transform.localScale;
         Vector3 = Scale;
         StartTween();
-        TweenMananger.AddTwensEvent(this);
+        TweenMananger.AddTweenEvent(this);
     }
 
 

@@ -47,7 +47,7 @@ public class UIBalanceView : UIBase
     /// <summary>
     /// 1 is gold, 2 silver, 3 bronze; stays 0 when the score is below the bronze threshold.
     /// </summary>
-    int WhitchMedal = 0;
+    int WhichMedal = 0;
     int targetScore;
     
     void Start()
@@ -106,17 +106,17 @@ public class UIBalanceView : UIBase
         if (MonoSingleton<GameManager>.Instance.NowScore >= myStage.Gold)
         {
             SuccessMedal.sprite = GoldSprite;
-            WhitchMedal = 1;
+            WhichMedal = 1;
         }
         else if (MonoSingleton<GameManager>.Instance.NowScore >= myStage.Sliver && MonoSingleton<GameManager>.Instance.NowScore < myStage.Gold)
         {
             SuccessMedal.sprite = SliverSprite;
-            WhitchMedal = 2;
+            WhichMedal = 2;
         }
         else if (MonoSingleton<GameManager>.Instance.NowScore >= myStage.Copper && MonoSingleton<GameManager>.Instance.NowScore < myStage.Sliver)
         {
             SuccessMedal.sprite = CopperSprite;
-            WhitchMedal = 3;
+            WhichMedal = 3;
         }
 
         if (MonoSingleton<GameManager>.Instance.NowScore < myStage.Copper)
@@ -147,7 +147,7 @@ public class UIBalanceView : UIBase
             //如果当前解锁关卡小于了正打的，更新奖牌情况
             if (MonoSingleton<GameManager>.Instance.NowLevel >= SaveData.Instance.NowLevel)
             {
-                SaveData.Instance.LevelMedal[MonoSingleton<GameManager>.Instance.NowLevel - 1] = WhitchMedal;
+                SaveData.Instance.LevelMedal[MonoSingleton<GameManager>.Instance.NowLevel - 1] = WhichMedal;
             }
 
             // Unlocks the next level only when the level just cleared was the furthest one

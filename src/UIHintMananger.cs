@@ -12,7 +12,7 @@ public class UIHintMananger : MonoBehaviour {
 
     List<GameObject> hintObjlist;
     Transform _canvas;
-     Vector3 SatrtMovePos;
+     Vector3 StartMovePos;
     private void Start() {
         _instance = this;
         if (hintObjlist == null)
@@ -23,7 +23,7 @@ public class UIHintMananger : MonoBehaviour {
         InstanceHintObj();
         Vector2 vec = GameObject.Find("Canvas").GetComponent<RectTransform>().sizeDelta;
         // Hints leave toward minus this x. A 1080-wide canvas sends them out to -1080.
-        SatrtMovePos = new Vector3(vec.x, 0, 0);
+        StartMovePos = new Vector3(vec.x, 0, 0);
     }
     public void SetShowData(string text) {
         if (_canvas == null) {
@@ -43,7 +43,7 @@ public class UIHintMananger : MonoBehaviour {
             // Passing false keeps the panel's local layout when it moves under the canvas.
             hintObj.transform.SetParent(_canvas,false);
             hintObj.SetActive(true);
-            hintObj.GetComponent<UIHintMove>().SetDataSatrtMove(text, SatrtMovePos);
+            hintObj.GetComponent<UIHintMove>().SetDataStartMove(text, StartMovePos);
         }
     }
     public void ResourceRecycle(GameObject hintObj) {

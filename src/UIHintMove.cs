@@ -10,7 +10,7 @@ public class UIHintMove : MonoBehaviour {
     /// Fades in while sliding from its current x to centre in 0.2 s. It holds 0.8 s, then fades and
     /// slides to -exitpos.x in 0.2 s. Then it returns to the pool.
     /// </summary>
-    public void SetDataSatrtMove(string text ,Vector3 exitpos) {
+    public void SetDataStartMove(string text ,Vector3 exitpos) {
         transform.localScale = Vector3.one;
         var pos = transform.localPosition;
         // Every hint shows at local y 576.

@@ -150,7 +150,7 @@ public class UISelectView : UIBase
         scrollList = BgScrollView.GetComponent<ScrollList>();
         scrollList.SetArrangement(1);
         scrollList.SetHorizontal(0);
-        scrollList.SetVerticle(0);
+        scrollList.SetVertical(0);
         scrollList.MaxPerLine = 1;
         scrollList.Child = Resources.Load<GameObject>("Prefabs/Item/Item");
         scrollList.ViewPort = BgScrollView.GetComponent<RectTransform>().sizeDelta;

@@ -43,19 +43,19 @@ public class UIStatusView : UIBase
     /// Wind arrow Z rotations, indexed by wind direction minus one: direction 1 gives 260 degrees
     /// and direction 4 gives 180.
     /// </summary>
-    int[] scale = new int[] { 260, 0, 90, 180 };
+    int[] windAngles = new int[] { 260, 0, 90, 180 };
     public bool IsWait;
 
     /// <summary>
     /// Expects "direction/strength". Direction "0", or level 10 and below, hides the wind panel;
-    /// otherwise direction must be 1 to 4 to index scale. Example: "3/5" shows 5 with the arrow at
-    /// 90 degrees.
+    /// otherwise direction must be 1 to 4 to index windAngles. Example: "3/5" shows 5 with the arrow
+    /// at 90 degrees.
     /// </summary>
     public void SetWindPowerShowData(string text)
     {
         //0/0  1/1
-        string[] datelist = text.Split('/');
-        if (datelist[0] == "0" || MonoSingleton<GameManager>.Instance.NowLevel<=10)
+        string[] dataList = text.Split('/');
+        if (dataList[0] == "0" || MonoSingleton<GameManager>.Instance.NowLevel<=10)
         {
             m_windPowerUi.SetActive(false);
             return;
@@ -68,8 +68,8 @@ public class UIStatusView : UIBase
         m_windPowerUi.transform.localPosition = Vector3.one;
         m_windPowerUi.transform.DOScale(new Vector3(3, 3, 3), 0.5f);
         DOTween.To(() => m_windpowerCanvasGroup.alpha, x => m_windpowerCanvasGroup.alpha = x, 1, 0.1f);
-        m_windPoweSize.text = datelist[1] + string.Empty;
-        m_windPoweImage.transform.localEulerAngles = new Vector3(0, 0, scale[(int.Parse(datelist[0]) - 1)]);// 修改图片形态
+        m_windPoweSize.text = dataList[1] + string.Empty;
+        m_windPoweImage.transform.localEulerAngles = new Vector3(0, 0, windAngles[(int.Parse(dataList[0]) - 1)]);// 修改图片形态
         m_windPoweImage.transform.localPosition = Vector3.zero;
         // Tweening a dummy float acts as a one second delay; after the first call stopTime is
         // already 1, yet the tween still lasts its full second.
@@ -190,7 +190,7 @@ public class UIStatusView : UIBase
     /// <summary>
     /// 立马改变相机
     /// </summary>
-    public void ImmidiateCameraMove()
+    public void ImmediateCameraMove()
     {
         // DOTween Kill does not fire OnComplete, so both fly-in completion steps are repeated here
         // by hand. Does nothing once the fly-in has ended.
@@ -467,12 +467,12 @@ public class UIStatusView : UIBase
     /// </summary>
     public bool ComputePosition(Vector3 pos)
     {
-        float x1 = btn_Cancel.transform.GetComponent<RectTransform>().sizeDelta.x;
-        float y1 = btn_Cancel.transform.GetComponent<RectTransform>().sizeDelta.y;
+        float width = btn_Cancel.transform.GetComponent<RectTransform>().sizeDelta.x;
+        float height = btn_Cancel.transform.GetComponent<RectTransform>().sizeDelta.y;
        
-        if(pos.x>=CancelPos.x-x1&&pos.x<=CancelPos.x+x1)
+        if(pos.x>=CancelPos.x-width&&pos.x<=CancelPos.x+width)
         {
-            if (pos.y >= CancelPos.y - y1 && pos.y <= CancelPos.y + y1)
+            if (pos.y >= CancelPos.y - height && pos.y <= CancelPos.y + height)
             {
                 return true;
             }

@@ -19,13 +19,13 @@ public class VerticalSwitch : ObjectSwing
         transform.localRotation = Quaternion.Euler(vector3);
         // A random start delay between 0 and DeayTime staggers neighbouring objects, for example 0
         // to 2 s.
-        float SatrtStopTime = Random.Range(0, DeayTime);
+        float startDelay = Random.Range(0, DeayTime);
         // This delay tween is not stored in m_Tween, so a global pause does not hold it.
-        DOTween.To(() => SatrtStopTime, x => SatrtStopTime = x, 0, SatrtStopTime).SetEase(Ease.Linear).OnComplete(() =>
+        DOTween.To(() => startDelay, x => startDelay = x, 0, startDelay).SetEase(Ease.Linear).OnComplete(() =>
         {
             StartRotate();
         });
-        TweenMananger.AddTwensEvent(this);
+        TweenMananger.AddTweenEvent(this);
 
     }
 
@@ -34,7 +34,7 @@ public class VerticalSwitch : ObjectSwing
         // Rotate is zero only at rest, so a new side is chosen only when starting from centre.
         if (Rotate == 0f)
         {
-            RandomRotataAngle();
+            RandomRotateAngle();
         }
         float time = 0f;
         // Waits DeayTime again before each swing, so each cycle is delay, swing, 0.1 s pause.
@@ -52,7 +52,7 @@ public class VerticalSwitch : ObjectSwing
             });
         });
     }
-    public void RandomRotataAngle()
+    public void RandomRotateAngle()
     {
         // 满足条件随机设定值
         RotateAngle = Random.Range(0, 2) == 0 ? -SwingAngle : SwingAngle;

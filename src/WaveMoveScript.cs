@@ -41,7 +41,7 @@ public class WaveMoveScript : TweenStateBasic
         // Saved so ResetPos can return the platform to where it began.
         initPos = transform.localPosition;
         ObjectMove();
-        TweenMananger.AddTwensEvent(this);
+        TweenMananger.AddTweenEvent(this);
     }
     void ObjectMove()
     {

@@ -122,7 +122,7 @@ public class RuleTests : GameTest
         Run("wait 4.5");
         while (ArrowController.Instance.GetDirectionData().StartsWith("0") == wind)
         {
-            ArrowController.Instance.StartGameRandomWinDirection();
+            ArrowController.Instance.StartGameRandomWindDirection();
         }
         Run("press 540 960", "wait 2", "release");
         return ((Ray)typeof(ArrowController).GetField("ray", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ArrowController.Instance)).direction;

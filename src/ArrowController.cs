@@ -85,7 +85,7 @@ public class ArrowController : MonoBehaviour
     #region 随机风
     [SerializeField] private float m_windPower = 1;
     private bool CanToBig = true;
-    private Vector3 now = new Vector3(0, 0, 0);
+    private Vector3 now = Vector3.zero;
     private float moveSpeed = 18f;
 
     int direction;

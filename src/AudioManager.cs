@@ -33,25 +33,25 @@ public class AudioManager : MonoSingleton<AudioManager>
         if (SaveData.Instance.MuteEffect) return;
         GameObject go =
             MonoSingleton<GameObjectPool>.Instance.CreateObject(effectClip, transform);
-        AudioSource a_s = go.GetComponent<AudioSource>();
-        a_s.clip = clipDic[type];
-        a_s.volume = SaveData.Instance.EffectVolume;
-        a_s.Play();
+        AudioSource source = go.GetComponent<AudioSource>();
+        source.clip = clipDic[type];
+        source.volume = SaveData.Instance.EffectVolume;
+        source.Play();
         // The pool hands the same sources back; each is listed once.
-        if (!effects.Contains(a_s))
-            effects.Add(a_s);
+        if (!effects.Contains(source))
+            effects.Add(source);
         MonoSingleton<GameObjectPool>.Instance.CloseGameObjectDelay(go,clipDic[type].length);
     }
     
-    public void PlaySound(AudioType type,bool lop,GameObject obj,string name)
+    public void PlaySound(AudioType type,bool loop,GameObject obj,string name)
     {
         if (SaveData.Instance.MuteEffect) return;
         GameObject go = GameManager.InstantiateGameObject(obj, effectClip);
-        AudioSource a_s = go.GetComponent<AudioSource>();
-        a_s.clip = clipDic[type];
-        a_s.volume = SaveData.Instance.EffectVolume;
-        a_s.loop = lop;
-        a_s.Play();
+        AudioSource source = go.GetComponent<AudioSource>();
+        source.clip = clipDic[type];
+        source.volume = SaveData.Instance.EffectVolume;
+        source.loop = loop;
+        source.Play();
         go.name = name;
     }
 
@@ -66,14 +66,14 @@ public class AudioManager : MonoSingleton<AudioManager>
         
     }
     
-    public void ChangeBgm(AudioType type,bool f)
+    public void ChangeBgm(AudioType type,bool loop)
     {
         if(SaveData.Instance.MuteBgm)return;
         if(!bgm)
             bgm =MonoSingleton<GameObjectPool>.Instance.CreateObject(bgmClip, transform).GetComponent<AudioSource>();
         bgm.clip = clipDic[type];
         bgm.volume = SaveData.Instance.BgmVolume;
-        bgm.loop = f;
+        bgm.loop = loop;
         bgm.Play();
         
     }

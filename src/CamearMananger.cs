@@ -62,8 +62,8 @@ public class CamearMananger : MonoBehaviour
         // The camera goes x to the side, h above and dis behind the target along z. Example:
         // target (1, 0, 5) with h 2, dis 3 and x 0 gives (1, 2, 2). Used as the camera's
         // localPosition, so camera and target should share a parent space.
-        Vector3 CurrentObj = targetObj.transform.localPosition;
-        FollowingPoints = new Vector3(CurrentObj.x + m_X, m_H + CurrentObj.y, CurrentObj.z - m_Dis);
+        Vector3 targetPos = targetObj.transform.localPosition;
+        FollowingPoints = new Vector3(targetPos.x + m_X, m_H + targetPos.y, targetPos.z - m_Dis);
 
         return this;
     }

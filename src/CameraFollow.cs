@@ -9,7 +9,7 @@ using DG.Tweening;
 /// </summary>
 public class CameraFollow : MonoBehaviour
 {
-    private GameObject obj;
+    private GameObject followObj;
     Tween[] tPool = new Tween[4];
     void Start()
     {
@@ -29,7 +29,7 @@ public class CameraFollow : MonoBehaviour
         {
             // Every other camera needs a sibling named FollowObj under the same parent, or Find
             // returns null and this throws.
-            obj = transform.parent.Find("FollowObj").gameObject;
+            followObj = transform.parent.Find("FollowObj").gameObject;
             //目标相机
             transform.localEulerAngles = new Vector3(45, 0, 0);
             transform.localPosition = new Vector3(0, 0.666f, -0.5f);
@@ -48,8 +48,8 @@ public class CameraFollow : MonoBehaviour
     {
         yield return new WaitForSeconds(0.3f);
         // Reads FollowObj's pose at this moment, so later movement of FollowObj is not followed.
-        transform.DOLocalMove(obj.transform.localPosition, 1f).SetEase(Ease.Linear);
-        DOTween.To(delegate { return transform.localEulerAngles; }, (a) => transform.localEulerAngles = a, obj.transform.localEulerAngles, 1f).SetEase(Ease.Linear);
+        transform.DOLocalMove(followObj.transform.localPosition, 1f).SetEase(Ease.Linear);
+        DOTween.To(delegate { return transform.localEulerAngles; }, (a) => transform.localEulerAngles = a, followObj.transform.localEulerAngles, 1f).SetEase(Ease.Linear);
     }
 
     /// <summary>

@@ -188,14 +188,14 @@ public class UIBalanceView : UIBase
 
         // The step is score/20 truncated, at least 1; for example 95 gives a step of 4, so the
         // count overshoots to 96 before snapping to 95.
-        float tempF = targetScore < 20 ? 1 : ((float)targetScore / 20);
-        Debug.LogError(tempF + "   ..... " + (int)tempF);
+        float step = targetScore < 20 ? 1 : ((float)targetScore / 20);
+        Debug.LogError(step + "   ..... " + (int)step);
         int i = 0;
         while(true)
         {
             if (i < targetScore)
             {
-                i += (int)tempF;
+                i += (int)step;
                 text_Score.text = i.ToString();
             }
             else

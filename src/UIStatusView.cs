@@ -350,31 +350,31 @@ public class UIStatusView : UIBase
     /// 慢慢加分
     /// </summary>
     /// <returns></returns>
-    private float AddTime;
+    private float displayScore;
     private IEnumerator SlowAddScore()
     {
         // The gap is captured once, so the bar covers it in 1 / fixedDeltaTime frames whatever the
-        // frame time. Example: score 100, AddTime 40, fixedDeltaTime 0.02 gives 1.2 per frame over
-        // 50 frames. AddTime can overshoot by up to one step.
-        float add = MonoSingleton<GameManager>.Instance.NowScore - AddTime;
+        // frame time. Example: score 100, displayScore 40, fixedDeltaTime 0.02 gives 1.2 per frame
+        // over 50 frames. displayScore can overshoot by up to one step.
+        float gap = MonoSingleton<GameManager>.Instance.NowScore - displayScore;
         while (true)
         {
-            if (AddTime < MonoSingleton<GameManager>.Instance.NowScore)
+            if (displayScore < MonoSingleton<GameManager>.Instance.NowScore)
             {
-                AddTime += Time.fixedDeltaTime * add;
-                slider_Score.value = AddTime / GoldScore;
+                displayScore += Time.fixedDeltaTime * gap;
+                slider_Score.value = displayScore / GoldScore;
                 // Each medal spins three turns once per match; its flag is only reset in Init.
-                if (AddTime >= CopperScore && CopperCanRotate)
+                if (displayScore >= CopperScore && CopperCanRotate)
                 {
                     DOTween.To(() => image_Copper.transform.localEulerAngles, (e) => image_Copper.transform.localEulerAngles = e, new Vector3(0, 1080, 0), 1).SetEase(Ease.OutCubic);
                     CopperCanRotate = false;
                 }
-                if (AddTime >= SliverScore && SliverCanRotate)
+                if (displayScore >= SliverScore && SliverCanRotate)
                 {
                     DOTween.To(() => image_Sliver.transform.localEulerAngles, (e) => image_Sliver.transform.localEulerAngles = e, new Vector3(0, 1080, 0), 1).SetEase(Ease.OutCubic);
                     SliverCanRotate = false;
                 }
-                if (AddTime >= GoldScore && GoldCanRotate)
+                if (displayScore >= GoldScore && GoldCanRotate)
                 {
                     DOTween.To(() => image_Gold.transform.localEulerAngles, (e) => image_Gold.transform.localEulerAngles = e, new Vector3(0, 1080, 0), 1).SetEase(Ease.OutCubic);
                     GoldCanRotate = false;
@@ -382,7 +382,7 @@ public class UIStatusView : UIBase
             }
             else
             {
-                slider_Score.value = AddTime / GoldScore;
+                slider_Score.value = displayScore / GoldScore;
                 StopCoroutine("SlowAddScore");
             }
             yield return null;

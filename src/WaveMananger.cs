@@ -32,9 +32,9 @@ public class WaveMananger:MonoBehaviour{
 	{
 		StartGame ();
 		// Loads every GameObject under Resources/Level; the prefab name is the key.
-		GameObject[] m=Resources.LoadAll<GameObject> ("Level");
-        Debug.LogError(m.Length + "  length");
-		foreach (GameObject item in m) {
+		GameObject[] prefabs=Resources.LoadAll<GameObject> ("Level");
+        Debug.LogError(prefabs.Length + "  length");
+		foreach (GameObject item in prefabs) {
 			// On duplicate names the first loaded prefab wins.
 			if(!WaveObjDic.ContainsKey(item.name))
 			{

@@ -20,15 +20,15 @@ public class example : MonoBehaviour
 
     void OnGUI()
     {
-        GUIStyle sss = new GUIStyle();
+        GUIStyle style = new GUIStyle();
 
-        sss.normal.background = null;   //设置背景填充
+        style.normal.background = null;   //设置背景填充
 
-        sss.normal.textColor = Color.red;   //设置字体颜色 
+        style.normal.textColor = Color.red;   //设置字体颜色 
 
-        sss.fontSize = 60;  //字体大小
+        style.fontSize = 60;  //字体大小
 
-        GUILayout.Label(" "+ fps.ToString("f2"), sss);
+        GUILayout.Label(" "+ fps.ToString("f2"), style);
 
     }
 

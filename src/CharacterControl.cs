@@ -74,7 +74,8 @@ public class CharacterControl : MonoBehaviour
     /// </summary>
     public void CancelBack()
     {
-        // Cancel only while drawing, that is before reaching 0.23 and after a draw has started.
+        // minTaget is a normalized time (at most 0.55), so it is always under 23: this cancels
+        // whenever a draw has started.
         if (minTaget < 23 && !CanShot)
         {
             StartCoroutine("IeCancelBack");
